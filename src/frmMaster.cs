@@ -200,13 +200,18 @@ namespace iScribe
 			cmbRecogLanguage.SelectedIndex = 0;
 			iScribe.PageLayout.PageSetup.A5.PageOrientation = iScribe.PageLayout.PageLayoutOrientation.Potrait;
 			CurrentPageOrientation = iScribe.PageLayout.PageSetup.A5.PageOrientation.GetHashCode();
+			ReadSourcePath();
+			ActualLeftPanelWidth = LeftPanel.Width;
+			ActualRightPanelWidth = RightPanel.Width;
+		}
+
+		private void ReadSourcePath()
+		{
 			if (!string.IsNullOrWhiteSpace(Settings.Default.OutputPath))
 			{
 				sSourcePath = Settings.Default.OutputPath;
 				lblDataSourcePath.Text = sSourcePath;
 			}
-			ActualLeftPanelWidth = LeftPanel.Width;
-			ActualRightPanelWidth = RightPanel.Width;
 		}
 
 		private void CenterPanel_Resize(object sender, EventArgs e)
@@ -956,6 +961,7 @@ namespace iScribe
 		{
 			frmSourceLocation frmSourceLocation = new frmSourceLocation();
 			frmSourceLocation.ShowDialog();
+			ReadSourcePath();
 		}
 
 		private bool ConnectDevice(eDeviceType oeDeviceType)
@@ -1474,16 +1480,16 @@ namespace iScribe
 				// becomes 0.54 on the page.
 				xGraphics.ScaleTransform(0.02700000070035458);
 				xGraphics.SmoothingMode = XSmoothingMode.HighQuality;
-				XPen pen = new XPen(XColor.FromKnownColor(KnownColor.Black));
+				XPen pen = new XPen(XColor.FromKnownColor(XKnownColor.Black));
 				pen.Width = 20.0;
 				foreach (Stroke item in strokes)
 				{
 					System.Drawing.Point[] points = item.GetPoints();
-					pen.Color = item.DrawingAttributes.Color;
+					pen.Color = XColor.FromArgb(item.DrawingAttributes.Color.ToArgb());
 					// DrawCurve needs at least two points, so single-point strokes are skipped.
 					if (points.Length > 1)
 					{
-						xGraphics.DrawCurve(pen, points);
+						xGraphics.DrawCurve(pen, points.Select(p => new XPoint(p.X, p.Y)).ToArray());
 					}
 				}
 				xGraphics.Dispose();

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
+using Microsoft.Office.Interop.Word;
 
 namespace iScribe.MyScriptEngine
 {
@@ -11,6 +12,29 @@ namespace iScribe.MyScriptEngine
             {
                 // Each call replaces the clipboard, and SetText throws on an empty string.
                 System.Windows.Forms.Clipboard.SetText(myResult[i].ToString());
+            }
+        }
+
+        /// <summary>
+        /// Makes a new document in winword holding each page's result on its own line, in page
+        /// order. On failure IsSuccess is false and null is returned.
+        /// </summary>
+        public Document GenerateOutputFile(List<System.Text.StringBuilder> myResult, string TypeOfContentPart, ref Application winword, ref bool IsSuccess)
+        {
+            try
+            {
+                Document document = winword.Documents.Add();
+                for (int i = 0; i < myResult.Count; i++)
+                {
+                    document.Content.InsertAfter(myResult[i].ToString() + System.Environment.NewLine);
+                }
+                IsSuccess = true;
+                return document;
+            }
+            catch (System.Exception)
+            {
+                IsSuccess = false;
+                return null;
             }
         }
     }

@@ -66,9 +66,9 @@ namespace iScribe.PlayStrokes
 
         /// <summary>
         /// Draws every remaining point of the current stroke in one call and stops just after its
-        /// pen-up, so one whole stroke appears per call. The b2xPlay value is not read.
+        /// pen-up, so one whole stroke appears per call. The isAheadBy3 value is not read.
         /// </summary>
-        public void PlayStrokes(PageNoteData.PageNote oPageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1, ref bool IsPlayCompleted, bool b2xPlay)
+        public void PlayStrokes(PageNoteData.PageNote oPageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1, ref bool IsPlayCompleted, bool isAheadBy3)
         {
             if (currentid != oPageNote.Data.Count)
             {
