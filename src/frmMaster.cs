@@ -726,6 +726,11 @@ namespace iScribe
 		{
 			MergeCells mergeCells = new MergeCells();
 			NestedDG.Rows[i].Cells[j] = new MergeCells();
+			// Mono's cell setter inserts rather than replaces, so the displaced cell is dropped.
+			if (NestedDG.Rows[i].Cells.Count > NestedDG.Columns.Count)
+			{
+				NestedDG.Rows[i].Cells.RemoveAt(j + 1);
+			}
 			mergeCells = (MergeCells)NestedDG.Rows[i].Cells[j];
 			mergeCells.LeftColumn = j - 1;
 			mergeCells.RightColumn = j + 1;
