@@ -81,10 +81,16 @@ namespace ePenGateway
             sampleTimer?.Stop();
         }
 
+        /// <summary>
+        /// Releases the connection: its reading, its callback and the event subscribers.
+        /// </summary>
         public void _ConnectDispose()
         {
             sampleTimer?.Dispose();
             sampleTimer = null;
+            pointData = null;
+            nodeStatusEvt = null;
+            gatewatVersionEvt = null;
         }
 
         /// <summary>
