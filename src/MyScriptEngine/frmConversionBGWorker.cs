@@ -100,7 +100,9 @@ namespace iScribe.MyScriptEngine
 
         private void frmConversionBGWorker_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason == CloseReason.UserClosing)
+            // Mono reports every close as UserClosing, so a close once the work is done is
+            // not the user's.
+            if (e.CloseReason == CloseReason.UserClosing && oBackgroundWorker.IsBusy)
             {
                 progressBarConvert.Hide();
                 // Abort separates a user close from a failed conversion, which reports Cancel.

@@ -66,7 +66,9 @@ namespace iScribe.MyScriptEngine
 
         private void frmOutputBGWorker_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason == CloseReason.UserClosing)
+            // Mono reports every close as UserClosing, so a close once the work is done is
+            // not the user's.
+            if (e.CloseReason == CloseReason.UserClosing && oBackgroundWorker.IsBusy)
             {
                 progressBarSave.Hide();
                 // Abort marks a user close, and Cancel marks a failed save.

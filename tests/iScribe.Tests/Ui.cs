@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -22,12 +23,31 @@ namespace iScribe.Tests
         readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
         readonly HashSet<Form> seen = new HashSet<Form>();
 
-        public static void Run(Action<Ui> body)
+        /// <summary>
+        /// One UI thread serves every test, as one serves the program: WinForms hands work back
+        /// to the thread that it first met.
+        /// </summary>
+        static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static Ui()
         {
-            Exception error = null;
             Thread thread = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (Action action in work.GetConsumingEnumerable())
+                    action();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        public static void Run(Action<Ui> body)
+        {
+            Exception error = null;
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            work.Add(() =>
+            {
                 Ui ui = new Ui();
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (sender, e) => ui.AnswerOpenForms();
@@ -43,10 +63,10 @@ namespace iScribe.Tests
                 timer.Dispose();
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     form.Close();
+                done.Set();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            if (!done.Wait(TimeSpan.FromMinutes(1)))
+                throw new TimeoutException("The test did not end.");
             if (error != null)
                 throw new Exception(error.ToString());
         }
@@ -98,6 +118,18 @@ namespace iScribe.Tests
             Get<Button>(form, button).PerformClick();
         }
 
+        /// <summary>Presses a dialog's OK button.</summary>
+        public static void PressOk(Control dialog)
+        {
+            foreach (Control control in dialog.Controls)
+            {
+                if (control is Button && control.Text == "OK")
+                    ((Button)control).PerformClick();
+                else
+                    PressOk(control);
+            }
+        }
+
         /// <summary>Clicks the content of a notes grid cell, as the grid does for a mouse click.</summary>
         public static void ClickCell(frmMaster master, int row, int column)
         {
@@ -118,8 +150,10 @@ namespace iScribe.Tests
                 }
                 else if (answers.Count > 0)
                 {
+                    // Answered outside this tick, so that what the answer opens is answered too.
                     seen.Add(form);
-                    answers.Dequeue()(form);
+                    Action<Form> answer = answers.Dequeue();
+                    form.BeginInvoke(answer, form);
                 }
             }
         }
