@@ -144,6 +144,8 @@ namespace iScribe.Tests
                 Ui.Click(master, "btnSave");
                 Assert.Equal(new[] { "Valid Data Saved Succesfully." }, ui.Messages);
                 Assert.Equal("Connect", Ui.Get<Button>(master, "btnConnect").Text);
+                Ui.Click(master, "btnViewSavedData");
+                Assert.Single(Ui.Get<DataGridView>(master, "NestedDG").Rows.Cast<DataGridViewRow>(), row => ((string)row.Cells[0].Value).StartsWith("trip_"));
             });
             string saved = Directory.GetDirectories(folder, Mac + "_trip_*").Single();
             XmlDocument xml = new XmlDocument();

@@ -86,6 +86,21 @@ namespace iScribe.Tests
         }
 
         [Fact]
+        public void AMergedCellTakesNoClick()
+        {
+            Ui.Run(ui =>
+            {
+                frmMaster master = View(ui, SavedNotes.TwoNotebooks());
+                Ui.ClickCell(master, Row(master, "alice_1").Index, 1);
+                Ui.ClickCell(master, Row(master, "alice_1").Index, 1);
+                DataGridView grid = Ui.Get<DataGridView>(master, "NestedDG");
+                Rectangle cell = grid.GetCellDisplayRectangle(2, Row(master, "Pages").Index, false);
+                Ui.Call(grid, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0));
+                Assert.False((bool)Row(master, "Page_1_1").Cells["Select2"].Value);
+            });
+        }
+
+        [Fact]
         public void TickingANotebookTicksItsPagesAndItsPagesTickIt()
         {
             Ui.Run(ui =>
