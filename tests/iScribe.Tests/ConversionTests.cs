@@ -36,11 +36,8 @@ namespace iScribe.Tests
 
         static frmMaster ViewAndTickAlice(Ui ui, string folder)
         {
-            Settings.Default.OutputPath = folder;
-            frmMaster master = ui.Start();
-            Ui.Click(master, "btnViewSavedData");
-            DataGridView grid = Ui.Get<DataGridView>(master, "NestedDG");
-            Ui.ClickCell(master, grid.Rows.Cast<DataGridViewRow>().First(row => (string)row.Cells[0].Value == "alice_1").Index, 1);
+            frmMaster master = SavedDataTests.View(ui, folder);
+            Ui.ClickCell(master, SavedDataTests.Row(master, "alice_1").Index, 1);
             return master;
         }
 
@@ -111,15 +108,10 @@ namespace iScribe.Tests
         public void SaveAndConvertSavesTheLiveNotebookFirst()
         {
             string folder = SavedNotes.Folder();
-            string samples = Path.GetTempFileName();
-            File.WriteAllText(samples, "17 335 100\n17 400 200\n0 0 0\n");
-            System.Environment.SetEnvironmentVariable("EPEN_SAMPLES", samples);
             Ui.Run(ui =>
             {
                 Settings.Default.OutputPath = folder;
-                frmMaster master = ui.Start();
-                Ui.Click(master, "btnConnect");
-                Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count == 1 && Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes[0].Data.Count == 3);
+                frmMaster master = OnlineTests.ConnectAndWrite(ui);
                 Ui.Get<ComboBox>(master, "cmbRecogLanguage").SelectedIndex = 1;
                 ui.Answer(dialog =>
                 {

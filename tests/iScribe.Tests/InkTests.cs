@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using iScribe.PageNoteData;
 using iScribe.PlayStrokes;
-using iScribe.Properties;
 using Microsoft.Ink;
 using Xunit;
 
@@ -44,11 +43,8 @@ namespace iScribe.Tests
         {
             Ui.Run(ui =>
             {
-                Form form = new Form();
-                Label label = new Label();
-                form.Controls.Add(label);
-                form.Show();
-                InkOverlay overlay = new InkOverlay(label);
+                Label label;
+                InkOverlay overlay = Ui.Overlay(out label);
                 PageNote page = Page(1, 10, 10, 0, 2, 20, 20, 0, 3, 20, 20, 0, 1, 30, 30, 0, 2, 40, 40, 0, 3, 40, 40, 0);
                 bool completed = false;
 
@@ -82,12 +78,9 @@ namespace iScribe.Tests
         {
             Ui.Run(ui =>
             {
-                Settings.Default.OutputPath = SavedNotes.TwoNotebooks();
-                frmMaster master = ui.Start();
-                Ui.Click(master, "btnViewSavedData");
-                DataGridView grid = Ui.Get<DataGridView>(master, "NestedDG");
-                Ui.ClickCell(master, grid.Rows.Cast<DataGridViewRow>().First(row => (string)row.Cells[0].Value == "alice_1").Index, 3);
-                Ui.ClickCell(master, grid.Rows.Cast<DataGridViewRow>().First(row => (string)row.Cells[0].Value == "Page_1_1").Index, 0);
+                frmMaster master = SavedDataTests.View(ui, SavedNotes.TwoNotebooks());
+                Ui.ClickCell(master, SavedDataTests.Row(master, "alice_1").Index, 3);
+                Ui.ClickCell(master, SavedDataTests.Row(master, "Page_1_1").Index, 0);
                 Ink ink = Ui.Get<InkOverlay>(master, "oInkOverlay").Ink;
                 Button play = Ui.Get<Button>(master, "btnPlay");
 

@@ -18,13 +18,21 @@ namespace iScribe.Tests
         const string Stroke = "17 335 100\n17 400 200\n0 0 0\n";
 
         /// <summary>Points the pen stand-in at a new samples file and connects.</summary>
-        static frmMaster Connect(Ui ui, string samples)
+        internal static frmMaster Connect(Ui ui, string samples)
         {
             string file = Path.GetTempFileName();
             File.WriteAllText(file, samples);
             Environment.SetEnvironmentVariable("EPEN_SAMPLES", file);
             frmMaster master = ui.Start();
             Ui.Click(master, "btnConnect");
+            return master;
+        }
+
+        /// <summary>Connects and waits until page 1 holds the samples of one stroke.</summary>
+        internal static frmMaster ConnectAndWrite(Ui ui)
+        {
+            frmMaster master = Connect(ui, Stroke);
+            Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count == 1 && Page(master).Data.Count == 3);
             return master;
         }
 
@@ -64,8 +72,7 @@ namespace iScribe.Tests
         {
             Ui.Run(ui =>
             {
-                frmMaster master = Connect(ui, Stroke);
-                Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count == 1 && Page(master).Data.Count == 3);
+                frmMaster master = ConnectAndWrite(ui);
                 Assert.Equal(new[] { 1, 2, 3 }, Page(master).Data.Select(point => point.State));
                 Assert.Equal(335, Page(master).Data[0].X);
                 Assert.Equal(100, Page(master).Data[0].Y);
@@ -78,8 +85,7 @@ namespace iScribe.Tests
         {
             Ui.Run(ui =>
             {
-                frmMaster master = Connect(ui, Stroke);
-                Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count == 1 && Page(master).Data.Count == 3);
+                frmMaster master = ConnectAndWrite(ui);
                 Ui.Click(master, "btnNext");
                 Assert.Equal(1, Ui.Get<int>(master, "CurrentPageIndex"));
                 Write(master, "17 1000 1000\n17 1100 1100\n0 0 0\n");
@@ -100,8 +106,7 @@ namespace iScribe.Tests
         {
             Ui.Run(ui =>
             {
-                frmMaster master = Connect(ui, Stroke);
-                Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count == 1 && Page(master).Data.Count == 3);
+                frmMaster master = ConnectAndWrite(ui);
                 Ui.Click(master, "btnNext");
                 Ui.Click(master, "btnNext");
                 Assert.Equal(2, Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count);
@@ -118,7 +123,6 @@ namespace iScribe.Tests
                 ui.Answer(Ui.PressOk);
                 Ui.Click(master, "btnColorPicker");
                 Assert.Equal(Color.Red.ToArgb(), Ui.Get<int>(master, "PenColor"));
-                Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count == 0);
                 File.AppendAllText(Environment.GetEnvironmentVariable("EPEN_SAMPLES"), Stroke);
                 Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count == 1 && Page(master).Data.Count == 3);
                 Assert.All(Page(master).Data, point => Assert.Equal(Color.Red.ToArgb(), point.PenColor));
@@ -132,8 +136,7 @@ namespace iScribe.Tests
             Ui.Run(ui =>
             {
                 Settings.Default.OutputPath = folder;
-                frmMaster master = Connect(ui, Stroke);
-                Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count == 1 && Page(master).Data.Count == 3);
+                frmMaster master = ConnectAndWrite(ui);
                 Ui.Click(master, "btnNext");
                 Write(master, Stroke);
                 ui.Answer(dialog =>
@@ -163,8 +166,7 @@ namespace iScribe.Tests
                 Settings.Default.OutputPath = folder;
                 frmMaster master = Connect(ui, "");
                 Ui.Click(master, "btnSave");
-                master = Connect(ui, Stroke);
-                Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Count == 1 && Page(master).Data.Count == 3);
+                master = ConnectAndWrite(ui);
                 ui.Answer(Ui.PressOk);
                 Ui.Click(master, "btnSave");
                 Assert.Equal(new[] { "No Valid Data to Save.", "Invalid file name." }, ui.Messages);
@@ -177,11 +179,8 @@ namespace iScribe.Tests
         {
             Ui.Run(ui =>
             {
-                Form form = new Form();
-                Label label = new Label();
-                form.Controls.Add(label);
-                form.Show();
-                InkOverlay overlay = new InkOverlay(label);
+                Label label;
+                InkOverlay overlay = Ui.Overlay(out label);
                 NoteBook noteBook = new NoteBook();
                 int pageIndex = -1;
                 cOnline online = new cOnline();

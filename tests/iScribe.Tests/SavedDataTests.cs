@@ -19,13 +19,13 @@ namespace iScribe.Tests
             return Ui.Get<DataGridView>(master, "NestedDG").Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells["ParentName"].Value).ToList();
         }
 
-        static DataGridViewRow Row(frmMaster master, string name)
+        internal static DataGridViewRow Row(frmMaster master, string name)
         {
             return Ui.Get<DataGridView>(master, "NestedDG").Rows.Cast<DataGridViewRow>().Single(row => (string)row.Cells["ParentName"].Value == name);
         }
 
         /// <summary>Starts with the data folder configured and View pressed.</summary>
-        static frmMaster View(Ui ui, string folder)
+        internal static frmMaster View(Ui ui, string folder)
         {
             Settings.Default.OutputPath = folder;
             frmMaster master = ui.Start();

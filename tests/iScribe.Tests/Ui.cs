@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Ink;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -84,6 +85,16 @@ namespace iScribe.Tests
             master.Show();
             Application.DoEvents();
             return master;
+        }
+
+        /// <summary>An ink overlay on a label of a shown form.</summary>
+        public static InkOverlay Overlay(out Label label)
+        {
+            Form form = new Form();
+            label = new Label();
+            form.Controls.Add(label);
+            form.Show();
+            return new InkOverlay(label);
         }
 
         public static void Pump(Func<bool> until)
