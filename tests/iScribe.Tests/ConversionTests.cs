@@ -113,11 +113,7 @@ namespace iScribe.Tests
                 Settings.Default.OutputPath = folder;
                 frmMaster master = OnlineTests.ConnectAndWrite(ui);
                 Ui.Get<ComboBox>(master, "cmbRecogLanguage").SelectedIndex = 1;
-                ui.Answer(dialog =>
-                {
-                    Ui.Get<TextBox>(dialog, "txtFileName").Text = "lecture";
-                    Ui.PressOk(dialog);
-                });
+                OnlineTests.AnswerName(ui, "lecture");
                 Ui.Click(master, "btnSaveConvert");
                 Assert.Equal(new[] { "Data Conversion Unsuccessful!" }, ui.Messages);
                 Assert.Equal("Connect", Ui.Get<Button>(master, "btnConnect").Text);

@@ -36,6 +36,16 @@ namespace iScribe.Tests
             return master;
         }
 
+        /// <summary>Answers the next save dialog with a name and OK.</summary>
+        internal static void AnswerName(Ui ui, string name)
+        {
+            ui.Answer(dialog =>
+            {
+                Ui.Get<TextBox>(dialog, "txtFileName").Text = name;
+                Ui.PressOk(dialog);
+            });
+        }
+
         static void Write(frmMaster master, string samples)
         {
             File.AppendAllText(Environment.GetEnvironmentVariable("EPEN_SAMPLES"), samples);
@@ -139,11 +149,7 @@ namespace iScribe.Tests
                 frmMaster master = ConnectAndWrite(ui);
                 Ui.Click(master, "btnNext");
                 Write(master, Stroke);
-                ui.Answer(dialog =>
-                {
-                    Ui.Get<TextBox>(dialog, "txtFileName").Text = "trip";
-                    Ui.PressOk(dialog);
-                });
+                AnswerName(ui, "trip");
                 Ui.Click(master, "btnSave");
                 Assert.Equal(new[] { "Valid Data Saved Succesfully." }, ui.Messages);
                 Assert.Equal("Connect", Ui.Get<Button>(master, "btnConnect").Text);
