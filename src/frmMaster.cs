@@ -374,7 +374,7 @@ namespace iScribe
 			DeviceMacNoteBookDictionary.Clear();
 			ALLParentTable = new DataTable();
 			AllChildTable = new DataTable();
-			NestedDG.Rows.Clear();
+			ResetDataGridView();
 			listiNoteParentID.Clear();
 			ImportXML();
 			ALLParentNotes();

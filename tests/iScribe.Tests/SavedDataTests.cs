@@ -70,6 +70,11 @@ namespace iScribe.Tests
                 Assert.Equal(new[] { "alice_1", "Pages", "Page_1_1", "Page_1_2" }, names.Skip(names.IndexOf("alice_1")).Take(4));
                 Ui.ClickCell(master, Row(master, "alice_1").Index, 3);
                 Assert.Equal(3, Names(master).Count);
+                DataGridView grid = Ui.Get<DataGridView>(master, "NestedDG");
+                int columns = grid.Columns.Count;
+                Ui.Click(master, "btnViewSavedData");
+                Assert.Equal(columns, grid.Columns.Count);
+                Assert.Equal(3, Names(master).Count);
             });
         }
 
