@@ -69,8 +69,8 @@ namespace iScribe.PageNoteData
                         // Scales both axes by 1.53 after the 800 offset on X.
                         s.Transform(PenToInkTranformMatrix);
                         strokes.Add(s);
-                        lastLift = index;
                     }
+                    lastLift = index;
                 }
                 index++;
             }
@@ -112,8 +112,8 @@ namespace iScribe.PageNoteData
                         s.DrawingAttributes.Color = Color.FromArgb(ps.PenColor);
                         s.Transform(PenToInkTranformMatrix);
                         strokes.Add(s);
-                        lastLift = index;
 					}
+                    lastLift = index;
                 }
                 index++;
             }

@@ -29,12 +29,17 @@ namespace iScribe.Tests
             Stroke stroke = strokes.Single();
             Assert.Equal(Color.FromArgb(red), stroke.DrawingAttributes.Color);
             Assert.Equal(new[] { new Point(1530, 1530), new Point(1683, 1530) }, stroke.GetPoints());
+
+            stroke = Page(3, 0, 0, black, 1, 200, 1000, black, 2, 300, 1000, black, 3, 0, 0, black).CreateInkStrokes(ink).Single();
+            Assert.Equal(new[] { new Point(1530, 1530), new Point(1683, 1530) }, stroke.GetPoints());
         }
 
         [Fact]
         public void TheDeviceWidthLayoutRotates()
         {
             Stroke stroke = Page(1, 335, 100, SavedNotes.Black, 3, 0, 0, SavedNotes.Black).CreateInkStrokes(new Ink(), 14335).Single();
+            Assert.Equal(new Point(1377, 21420), stroke.GetPoints().Single());
+            stroke = Page(3, 0, 0, SavedNotes.Black, 1, 335, 100, SavedNotes.Black, 3, 0, 0, SavedNotes.Black).CreateInkStrokes(new Ink(), 14335).Single();
             Assert.Equal(new Point(1377, 21420), stroke.GetPoints().Single());
         }
 
