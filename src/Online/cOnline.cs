@@ -142,6 +142,7 @@ namespace iScribe.Online
             acur_attributes.Width = 20;
             acur_attributes.Color = Color.FromArgb(PenColor);
             oInkOverlay.Renderer.Draw(oGraphics, newStroke, acur_attributes);
+            oGraphics.Dispose();
         }
 
     }

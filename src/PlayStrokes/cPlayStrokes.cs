@@ -125,6 +125,7 @@ namespace iScribe.PlayStrokes
             // PenColor is a packed ARGB value.
             acur_attributes.Color = System.Drawing.Color.FromArgb(PenColor);
             oInkOverlay.Renderer.Draw(oGraphics, newStroke, acur_attributes);
+            oGraphics.Dispose();
         }
 
     }
