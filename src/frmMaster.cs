@@ -552,9 +552,9 @@ namespace iScribe
 			{
 				string text = noteBook.PageNotes[i].NoteNumber.ToString();
 				string text2 = noteBook.PageNotes[i].PageNumber.ToString();
-				// The page ID is the parent ID, note number and page number joined as text. For
-				// example, parent 2, note 3, page 1 gives "231".
-				string value = iNoteParentID + text + text2;
+				// The page ID is the parent ID, note number and page number joined by '_'. For
+				// example, parent 2, note 3, page 1 gives "2_3_1".
+				string value = iNoteParentID + "_" + text + "_" + text2;
 				string value2 = "Page_" + text + "_" + text2;
 				dataTable.Rows.Add(value, value2, iNoteParentID);
 			}
@@ -868,7 +868,7 @@ namespace iScribe
 				}
 				if (!Convert.ToBoolean(NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value))
 				{
-					DataRow[] array10 = AllChildTable.Select("iNoteID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["iNoteID"].Value) + "'");
+					DataRow[] array10 = AllChildTable.Select("iNoteID='" + NestedDG.Rows[e.RowIndex].Cells["iNoteID"].Value + "'");
 					int directParentIndex4 = AllChildTable.Rows.IndexOf(array10[0]);
 					AllChildTable.Rows[directParentIndex4]["bCheckedStatus"] = true;
 					NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = true;
@@ -906,7 +906,7 @@ namespace iScribe
 					DataRow[] array14 = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
 					int directParentIndex6 = ALLParentTable.Rows.IndexOf(array14[0]);
 					ALLParentTable.Rows[directParentIndex6]["bCheckedStatus"] = false;
-					DataRow[] array15 = AllChildTable.Select("iNoteID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value) + "'");
+					DataRow[] array15 = AllChildTable.Select("iNoteID='" + NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value + "'");
 					directParentIndex6 = AllChildTable.Rows.IndexOf(array15[0]);
 					AllChildTable.Rows[directParentIndex6]["bCheckedStatus"] = false;
 					for (int m = 0; m < NestedDG.Rows.Count; m++)
@@ -1311,8 +1311,8 @@ namespace iScribe
 			for (int i = 0; i < oNoteBookforXML.PageNotes.Count; i++)
 			{
 				XmlElement xmlElement7 = xmlDocument.CreateElement("Note");
-				// The attribute is written as PageNumber_NoteNumber.
-				xmlElement7.SetAttribute("Category", oNoteBookforXML.PageNotes[i].PageNumber + "_" + oNoteBookforXML.PageNotes[i].NoteNumber);
+				// The attribute is written as NoteNumber_PageNumber, the order AddPagetoNoteBook reads.
+				xmlElement7.SetAttribute("Category", oNoteBookforXML.PageNotes[i].NoteNumber + "_" + oNoteBookforXML.PageNotes[i].PageNumber);
 				string innerText = PageNoteString(oNoteBookforXML.PageNotes[i].Data);
 				xmlElement7.InnerText = innerText;
 				xmlElement6.AppendChild(xmlElement7);
@@ -1669,6 +1669,7 @@ namespace iScribe
 			else
 			{
 				IsSuccess = false;
+				application.Quit(ref val, ref val, ref val);
 			}
 		}
 
@@ -1712,9 +1713,6 @@ namespace iScribe
 
 		private void btnSaveConvert_Click(object sender, EventArgs e)
 		{
-			// With this flag set, Save records success in bIsSaveSuccess instead of showing a
-			// message.
-			bIsSaveAndConvert = true;
 			if (ContentPartType != string.Empty && RecogLanguage != string.Empty)
 			{
 				NoteBook currentNoteBook = CurrentNoteBook;
@@ -1724,6 +1722,9 @@ namespace iScribe
 				}
 				else
 				{
+					// With this flag set, Save records success in bIsSaveSuccess instead of showing
+					// a message.
+					bIsSaveAndConvert = true;
 					frmSaveDialog frmSaveDialog = new frmSaveDialog(this);
 					frmSaveDialog.ShowDialog();
 					if (bIsSaveSuccess)

@@ -47,7 +47,7 @@ namespace MyScript.IInk
         public void SetBoolean(string key, bool value) { }
     }
 
-    public class Engine
+    public class Engine : IDisposable
     {
         internal Engine()
         {
@@ -67,17 +67,24 @@ namespace MyScript.IInk
 
         public Editor CreateEditor(Renderer renderer)
         {
-            return new Editor();
+            return new Editor { Renderer = renderer };
         }
 
         public ContentPackage CreatePackage(string fileName)
         {
             return new ContentPackage();
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class Renderer
+    public class Renderer : IDisposable
     {
+        public void Dispose()
+        {
+        }
     }
 
     public class ContentPackage : IDisposable
@@ -136,9 +143,11 @@ namespace MyScript.IInk
         }
     }
 
-    public class Editor
+    public class Editor : IDisposable
     {
         public ContentPart Part { get; set; }
+
+        public Renderer Renderer { get; internal set; }
 
         public void SetFontMetricsProvider(FontMetricsProvider fontMetricsProvider)
         {
@@ -161,6 +170,10 @@ namespace MyScript.IInk
         {
             string text = Part.Events.Count(e => e.EventType == PointerEventType.UP) + " strokes, " + Part.Events.Count + " points";
             return mimeType == MimeType.MATHML ? "<math><mtext>" + text + "</mtext></math>" : text;
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

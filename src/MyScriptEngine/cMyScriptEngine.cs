@@ -20,8 +20,7 @@ namespace iScribe.MyScriptEngine
         /// <summary>
         /// Returns one StringBuilder per page in notebook order. Errors come back through IsSuccess
         /// and the Exception arguments instead of being thrown: a failed start returns an empty
-        /// list and a failed recognition returns null. Clean-up runs only after a successful
-        /// recognition.
+        /// list and a failed recognition returns null. Clean-up runs after a failed recognition too.
         /// </summary>
         public List<System.Text.StringBuilder> Convert(float dpiX, float dpiY, int ViewSizeWidth, int ViewSizeHeight,  string RecogLanguage, string RecogContentPart, PageNoteData.NoteBook oNoteBook, short m_nDeviceW, bool bEnableTextguides, ref bool IsSuccess, ref string ExceptionMessage, ref string ExceptionStackTrace, ref string ExceptionClassMethod, bool IsOnlinedata)
         {
@@ -30,8 +29,14 @@ namespace iScribe.MyScriptEngine
             if (IsSuccess)
             {
                 myResult = Recognise(editor, RecogContentPart, oNoteBook, m_nDeviceW, ref IsSuccess, ref ExceptionMessage, ref ExceptionStackTrace, ref ExceptionClassMethod, IsOnlinedata);
-                if (IsSuccess)
-                    DisposeObjects(editor, ref IsSuccess, ref ExceptionMessage, ref ExceptionStackTrace, ref ExceptionClassMethod);
+                bool IsRecognised = IsSuccess;
+                DisposeObjects(editor, ref IsSuccess, ref ExceptionMessage, ref ExceptionStackTrace, ref ExceptionClassMethod);
+                IsSuccess = IsSuccess && IsRecognised;
+                // The editor, its renderer and the engine serve this conversion alone.
+                Renderer renderer = editor.Renderer;
+                editor.Dispose();
+                renderer.Dispose();
+                _engine.Dispose();
             }
             return myResult;
         }
@@ -93,6 +98,9 @@ namespace iScribe.MyScriptEngine
                 for (int iPageIndex = 0; iPageIndex < oNoteBook.PageNotes.Count(); iPageIndex++)
                 {
                     DoConversion(ref editor, RecogContentPart, oNoteBook.PageNotes[iPageIndex], m_nDeviceW, ref IsSuccess, ref ExceptionMessage, ref ExceptionStackTrace, ref ExceptionClassMethod, IsOnlinedata);
+                    // A page that could not be recognised fails the whole conversion.
+                    if (!IsSuccess)
+                        return null;
                     System.Text.StringBuilder s = new System.Text.StringBuilder();
                     // Export some result: smartguide as Text
                     if (RecogContentPart == "Math")
@@ -101,6 +109,8 @@ namespace iScribe.MyScriptEngine
                         s.Append(editor.Export_((ContentBlock)null, MimeType.TEXT));
                     
                     result.Add(s);
+                    // The page's part and package are released before the next page replaces them.
+                    DisposeObjects(editor, ref IsSuccess, ref ExceptionMessage, ref ExceptionStackTrace, ref ExceptionClassMethod);
                 }
                 IsSuccess = true;
                 return result;

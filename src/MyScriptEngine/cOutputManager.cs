@@ -8,11 +8,15 @@ namespace iScribe.MyScriptEngine
     {
         public void Show(List<System.Text.StringBuilder> myResult)
         {
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
             for (int i = 0; i < myResult.Count; i++)
             {
-                // Each call replaces the clipboard, and SetText throws on an empty string.
-                System.Windows.Forms.Clipboard.SetText(myResult[i].ToString());
+                // Every page's result goes on the clipboard on its own line, in page order.
+                text.AppendLine(myResult[i].ToString());
             }
+            // SetText throws on an empty string.
+            if (text.Length > 0)
+                System.Windows.Forms.Clipboard.SetText(text.ToString());
         }
 
         /// <summary>

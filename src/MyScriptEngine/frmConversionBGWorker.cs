@@ -87,7 +87,8 @@ namespace iScribe.MyScriptEngine
         {
             progressBarConvert.Hide();
             // Setting DialogResult to OK or Cancel closes the modal dialog before it is disposed.
-            if (IsSuccess)
+            // An exception thrown by the work fails it too.
+            if (IsSuccess && e.Error == null)
                 DialogResult = DialogResult.OK;
             else
                 DialogResult = DialogResult.Cancel;

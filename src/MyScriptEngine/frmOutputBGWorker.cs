@@ -52,7 +52,8 @@ namespace iScribe.MyScriptEngine
         private void BackgroundWorkerRunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarSave.Hide();
-            if (IsSuccess)
+            // An exception thrown by the work fails it too.
+            if (IsSuccess && e.Error == null)
                 DialogResult = DialogResult.OK;
             else
                 DialogResult = DialogResult.Cancel;

@@ -105,6 +105,34 @@ namespace iScribe.Tests
         }
 
         [Fact]
+        public void ShowPutsEveryPageOnTheClipboard()
+        {
+            Ui.Run(ui =>
+            {
+                new cOutputManager().Show(new List<StringBuilder> { new StringBuilder("one"), new StringBuilder("two") });
+                Assert.Equal("one" + System.Environment.NewLine + "two" + System.Environment.NewLine, Clipboard.GetText());
+                new cOutputManager().Show(new List<StringBuilder> { new StringBuilder() });
+            });
+        }
+
+        [Fact]
+        public void SaveAndConvertWithNothingWrittenLeavesAPlainSaveAsItWas()
+        {
+            Ui.Run(ui =>
+            {
+                Settings.Default.OutputPath = SavedNotes.Folder();
+                frmMaster master = OnlineTests.Connect(ui, "");
+                Ui.Get<ComboBox>(master, "cmbRecogLanguage").SelectedIndex = 1;
+                Ui.Click(master, "btnSaveConvert");
+                File.AppendAllText(System.Environment.GetEnvironmentVariable("EPEN_SAMPLES"), OnlineTests.Stroke);
+                Ui.Pump(() => Ui.Get<NoteBook>(master, "CurrentNoteBook").PageNotes.Sum(page => page.Data.Count) == 3);
+                OnlineTests.AnswerName(ui, "notes");
+                Ui.Click(master, "btnSave");
+                Assert.Equal(new[] { "No Valid Data to Save.", "Valid Data Saved Succesfully." }, ui.Messages);
+            });
+        }
+
+        [Fact]
         public void SaveAndConvertSavesTheLiveNotebookFirst()
         {
             string folder = SavedNotes.Folder();

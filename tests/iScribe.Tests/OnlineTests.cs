@@ -15,7 +15,7 @@ namespace iScribe.Tests
     public class OnlineTests
     {
         const string Mac = "00E04C5A3B1F";
-        const string Stroke = "17 335 100\n17 400 200\n0 0 0\n";
+        internal const string Stroke = "17 335 100\n17 400 200\n0 0 0\n";
 
         /// <summary>Points the pen stand-in at a new samples file and connects.</summary>
         internal static frmMaster Connect(Ui ui, string samples)
@@ -154,7 +154,9 @@ namespace iScribe.Tests
                 Assert.Equal(new[] { "Valid Data Saved Succesfully." }, ui.Messages);
                 Assert.Equal("Connect", Ui.Get<Button>(master, "btnConnect").Text);
                 Ui.Click(master, "btnViewSavedData");
-                Assert.Single(Ui.Get<DataGridView>(master, "NestedDG").Rows.Cast<DataGridViewRow>(), row => ((string)row.Cells[0].Value).StartsWith("trip_"));
+                DataGridViewRow trip = Assert.Single(Ui.Get<DataGridView>(master, "NestedDG").Rows.Cast<DataGridViewRow>(), row => ((string)row.Cells[0].Value).StartsWith("trip_"));
+                Ui.ClickCell(master, trip.Index, 3);
+                SavedDataTests.Row(master, "Page_2_1");
             });
             string saved = Directory.GetDirectories(folder, Mac + "_trip_*").Single();
             XmlDocument xml = new XmlDocument();

@@ -126,6 +126,25 @@ namespace iScribe.Tests
         }
 
         [Fact]
+        public void EachPageKeepsItsOwnTickWhateverItsNumbers()
+        {
+            Ui.Run(ui =>
+            {
+                string folder = SavedNotes.Folder();
+                SavedNotes.Notebook(folder, "AA_carol_3", "AA_carol_3", "1_12", "", "11_2", "", "4000_1", "");
+                frmMaster master = View(ui, folder);
+                Ui.ClickCell(master, Row(master, "carol_3").Index, 3);
+                Ui.ClickCell(master, Row(master, "Page_11_2").Index, 2);
+                Ui.ClickCell(master, Row(master, "Page_4000_1").Index, 2);
+                Ui.ClickCell(master, Row(master, "carol_3").Index, 3);
+                Ui.ClickCell(master, Row(master, "carol_3").Index, 3);
+                Assert.False((bool)Row(master, "Page_1_12").Cells["Select2"].Value);
+                Assert.True((bool)Row(master, "Page_11_2").Cells["Select2"].Value);
+                Assert.True((bool)Row(master, "Page_4000_1").Cells["Select2"].Value);
+            });
+        }
+
+        [Fact]
         public void ClickingAPageDrawsItsStrokes()
         {
             Ui.Run(ui =>
