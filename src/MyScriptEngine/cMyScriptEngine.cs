@@ -103,9 +103,9 @@ namespace iScribe.MyScriptEngine
                         return null;
                     System.Text.StringBuilder s = new System.Text.StringBuilder();
                     // Export some result: smartguide as Text
-                    if (RecogContentPart == "Math")
+                    if (RecogContentPart == cMyScriptEngineProperties.RecogContentPart.MATH)
                         s.Append(editor.Export_((ContentBlock)null, MimeType.MATHML));
-                    else if (RecogContentPart == "Text")
+                    else if (RecogContentPart == cMyScriptEngineProperties.RecogContentPart.TEXT)
                         s.Append(editor.Export_((ContentBlock)null, MimeType.TEXT));
                     
                     result.Add(s);
@@ -133,8 +133,8 @@ namespace iScribe.MyScriptEngine
                 ContentPackage package;
                 // The name comes from the current time down to milliseconds. FFF drops trailing
                 // zeros, so name length varies.
-                string filemame = "Package" + DateTime.Now.ToString("ddMMyyyyHHmmssFFF") + ".iink";
-                package = _engine.CreatePackage(filemame);
+                string fileName = "Package" + DateTime.Now.ToString("ddMMyyyyHHmmssFFF") + ".iink";
+                package = _engine.CreatePackage(fileName);
                 // RecogContentPart is the part type, "Text" or "Math".
                 part = package.CreatePart(RecogContentPart);
 

@@ -51,9 +51,9 @@ namespace iScribe.MyScriptEngine
             this.ContentPartType = TypeOfContentPart;
             this.RecogLanguage = RecoLanguage;
             this.IsOnlinedata = bIsOnlineData;
-            InitiazConversionProgressBar();
+            InitializeConversionProgressBar();
         }
-        public void InitiazConversionProgressBar()
+        public void InitializeConversionProgressBar()
         {
             // Both handlers must be attached before ShowProgress calls RunWorkerAsync.
             this.oBackgroundWorker.DoWork += new DoWorkEventHandler(DoWork_Convert);
@@ -77,11 +77,11 @@ namespace iScribe.MyScriptEngine
         internal void ConvertData(NoteBook oNoteBook, string ContentPartType, string RecogLanguage, string OutputFilePath , bool IsOnlinedata)
         {
             cMyScriptEngine oMyScriptEngine = new cMyScriptEngine();
-            string OriginalTextData = string.Empty;
-            string RawConvertedData = string.Empty;
-            string ConvertedText = string.Empty;
+            string ExceptionMessage = string.Empty;
+            string ExceptionStackTrace = string.Empty;
+            string ExceptionClassMethod = string.Empty;
 
-            myResult = oMyScriptEngine.Convert(dpiX, dpiY, DeviceWidth, DeviceHeight, RecogLanguage, ContentPartType, oNoteBook, m_nDeviceW, false, ref IsSuccess, ref OriginalTextData, ref RawConvertedData, ref ConvertedText, IsOnlinedata);
+            myResult = oMyScriptEngine.Convert(dpiX, dpiY, DeviceWidth, DeviceHeight, RecogLanguage, ContentPartType, oNoteBook, m_nDeviceW, false, ref IsSuccess, ref ExceptionMessage, ref ExceptionStackTrace, ref ExceptionClassMethod, IsOnlinedata);
         }
         private void BackgroundWorkerRunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
