@@ -1365,10 +1365,10 @@ namespace iScribe
 		private void PlayTimer_Tick(object sender, EventArgs e)
 		{
 			// An interval of 120 ms doubles as the marker for the "2x" choice, which plays with
-			// isAheadBy3. The value must match the one set in cmbSpeed_SelectedIndexChanged.
+			// strokeByStroke. The value must match the one set in cmbSpeed_SelectedIndexChanged.
 			if (PlayTimer.Interval == 120)
 			{
-				ocPlayStrokes.PlayStrokes(CurrentPageNote, ref oInkOverlay, ref PictureBoxlabel1, ref IsPlayCompleted, isAheadBy3: true);
+				ocPlayStrokes.PlayStrokes(CurrentPageNote, ref oInkOverlay, ref PictureBoxlabel1, ref IsPlayCompleted, strokeByStroke: true);
 			}
 			else
 			{
@@ -1406,7 +1406,7 @@ namespace iScribe
 
 		private void cmbSpeed_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// The speed list maps 1x to 20 ms, 1.5x to 10 ms, and 2x to 120 ms with isAheadBy3.
+			// The speed list maps 1x to 20 ms, 1.5x to 10 ms, and 2x to 120 ms with strokeByStroke.
 			if (cmbSpeed.SelectedIndex == 0)
 			{
 				PlayTimer.Interval = 20;

@@ -44,15 +44,7 @@ namespace iScribe.Online
             // in progress, so the first non-zero sample is a pen-down and later ones are moves.
             if (iPenStatus == 0)
             {
-                if (iFlags == 1)
-                {
-                    OnPenUp(x, y, CurrentNoteBook.PageNotes[CurrentPageIndex], ref oInkOverlay, ref PictureBoxlabel1, PenColor);
-                }
-                else
-                {
-                    OnPenUp(x, y, CurrentNoteBook.PageNotes[CurrentPageIndex], ref oInkOverlay, ref PictureBoxlabel1, PenColor);
-                }
-                
+                OnPenUp(x, y, CurrentNoteBook.PageNotes[CurrentPageIndex], ref oInkOverlay, ref PictureBoxlabel1, PenColor);
                 // Reset so the next non-zero status starts a new stroke.
                 iFlags = 0;
             }
@@ -81,17 +73,17 @@ namespace iScribe.Online
             oPointState.PenColor = PenColor;
             oPageNote.Data.Add(oPointState);
 
-            // For example, x 335 and y 100 give temp 900 and temp2 14000, drawn near (1521,
-            // 21420).
-            int temp = y + X_Adjust;
+            // For example, x 335 and y 100 give rotatedX 900 and rotatedY 14000, drawn near
+            // (1521, 21420).
+            int rotatedX = y + X_Adjust;
             // x is cast to short before subtracting, so values above 32767 wrap.
-            int temp2 = m_nDeviceW - (short)x;
+            int rotatedY = m_nDeviceW - (short)x;
 
             PenDown = true;
 
             // Resetting PreviousPoint keeps a new stroke from joining the end of the previous one.
-            PreviousPoint = new System.Drawing.Point((int)(temp * PointScaleX), (int)(temp2 * PointScaleY));
-            DrawInkStrokeGraphics(new System.Drawing.Point((int)(temp * PointScaleX), (int)(temp2 * PointScaleY)), ref oInkOverlay, ref PictureBoxlabel1, PenColor);
+            PreviousPoint = new System.Drawing.Point((int)(rotatedX * PointScaleX), (int)(rotatedY * PointScaleY));
+            DrawInkStrokeGraphics(new System.Drawing.Point((int)(rotatedX * PointScaleX), (int)(rotatedY * PointScaleY)), ref oInkOverlay, ref PictureBoxlabel1, PenColor);
         }
 
         private void OnPenMove(int x, int y, PageNoteData.PageNote oPageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1, int PenColor)
@@ -104,10 +96,10 @@ namespace iScribe.Online
             oPointState.PenColor = PenColor;
             oPageNote.Data.Add(oPointState);
 
-            int temp = y + X_Adjust;
-            int temp2 = m_nDeviceW - (short)x;
+            int rotatedX = y + X_Adjust;
+            int rotatedY = m_nDeviceW - (short)x;
 
-            DrawInkStrokeGraphics(new System.Drawing.Point((int)(temp * PointScaleX), (int)(temp2 * PointScaleY)), ref oInkOverlay, ref PictureBoxlabel1, PenColor);
+            DrawInkStrokeGraphics(new System.Drawing.Point((int)(rotatedX * PointScaleX), (int)(rotatedY * PointScaleY)), ref oInkOverlay, ref PictureBoxlabel1, PenColor);
         }
 
         private void OnPenUp(int x, int y, PageNoteData.PageNote oPageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1, int PenColor)
@@ -137,11 +129,11 @@ namespace iScribe.Online
             PreviousPoint = CurrentPoint;
 
             System.Drawing.Graphics oGraphics = PictureBoxlabel1.CreateGraphics();
-            Microsoft.Ink.DrawingAttributes acur_attributes = new Microsoft.Ink.DrawingAttributes();
+            Microsoft.Ink.DrawingAttributes attributes = new Microsoft.Ink.DrawingAttributes();
 
-            acur_attributes.Width = 20;
-            acur_attributes.Color = Color.FromArgb(PenColor);
-            oInkOverlay.Renderer.Draw(oGraphics, newStroke, acur_attributes);
+            attributes.Width = 20;
+            attributes.Color = Color.FromArgb(PenColor);
+            oInkOverlay.Renderer.Draw(oGraphics, newStroke, attributes);
             oGraphics.Dispose();
         }
 

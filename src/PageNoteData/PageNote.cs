@@ -27,7 +27,7 @@ namespace iScribe.PageNoteData
 		private int X_Adjust = 800;
         private static float Scale_X = 1.53f;
         private static float Scale_Y = 1.53f;
-        private static Matrix penToInkTranformMatrix;
+        private static Matrix penToInkTransformMatrix;
 
         /// <summary>
         /// Builds one stroke per pen-up from the points since the previous stroke ended. The
@@ -63,11 +63,11 @@ namespace iScribe.PageNoteData
                     // A pen-up with no points before it creates no stroke.
                     if (pa.Count() != 0)
                     {
-                        var s = (Stroke)ink.CreateStroke(pa);
+                        Stroke s = ink.CreateStroke(pa);
                         s.DrawingAttributes.Width = 20;
                         s.DrawingAttributes.Color = Color.FromArgb(ps.PenColor);
                         // Scales both axes by 1.53 after the 800 offset on X.
-                        s.Transform(PenToInkTranformMatrix);
+                        s.Transform(PenToInkTransformMatrix);
                         strokes.Add(s);
                     }
                     lastLift = index;
@@ -107,10 +107,10 @@ namespace iScribe.PageNoteData
 
                     if (pa.Count() != 0)
                     {
-                        var s = (Stroke)ink.CreateStroke(pa);
+                        Stroke s = ink.CreateStroke(pa);
                         s.DrawingAttributes.Width = 20;
                         s.DrawingAttributes.Color = Color.FromArgb(ps.PenColor);
-                        s.Transform(PenToInkTranformMatrix);
+                        s.Transform(PenToInkTransformMatrix);
                         strokes.Add(s);
 					}
                     lastLift = index;
@@ -125,16 +125,16 @@ namespace iScribe.PageNoteData
         /// Built on first use and shared by all pages, so changing it changes every later stroke
         /// transform.
         /// </summary>
-        internal static Matrix PenToInkTranformMatrix
+        internal static Matrix PenToInkTransformMatrix
         {
             get
             {
-                if (penToInkTranformMatrix == null)
+                if (penToInkTransformMatrix == null)
                 {
-                    penToInkTranformMatrix = new Matrix();
-                    penToInkTranformMatrix.Scale(Scale_X, Scale_Y);
+                    penToInkTransformMatrix = new Matrix();
+                    penToInkTransformMatrix.Scale(Scale_X, Scale_Y);
                 }
-                return penToInkTranformMatrix;
+                return penToInkTransformMatrix;
             }
         }
     }

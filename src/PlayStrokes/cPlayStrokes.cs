@@ -26,7 +26,6 @@ namespace iScribe.PlayStrokes
                 if (!pause)
                 {
 
-                    Microsoft.Ink.Strokes myStrokes = oInkOverlay.Ink.CreateStrokes();
                     for (int iArrIndex = currentid; iArrIndex < oPageNote.Data.Count; iArrIndex++)
                     {
 
@@ -66,16 +65,15 @@ namespace iScribe.PlayStrokes
 
         /// <summary>
         /// Draws every remaining point of the current stroke in one call and stops just after its
-        /// pen-up, so one whole stroke appears per call. The isAheadBy3 value is not read.
+        /// pen-up, so one whole stroke appears per call. The strokeByStroke value is not read.
         /// </summary>
-        public void PlayStrokes(PageNoteData.PageNote oPageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1, ref bool IsPlayCompleted, bool isAheadBy3)
+        public void PlayStrokes(PageNoteData.PageNote oPageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1, ref bool IsPlayCompleted, bool strokeByStroke)
         {
             if (currentid != oPageNote.Data.Count)
             {
                 if (!pause)
                 {
 
-                    Microsoft.Ink.Strokes myStrokes = oInkOverlay.Ink.CreateStrokes();
                     for (int iArrIndex = currentid; iArrIndex < oPageNote.Data.Count; iArrIndex++)
                     {
 
@@ -120,11 +118,11 @@ namespace iScribe.PlayStrokes
             PreviousPoint = p;
             
             System.Drawing.Graphics oGraphics = PictureBoxlabel1.CreateGraphics();
-            Microsoft.Ink.DrawingAttributes acur_attributes = new Microsoft.Ink.DrawingAttributes();
-            acur_attributes.Width = 20;
+            Microsoft.Ink.DrawingAttributes attributes = new Microsoft.Ink.DrawingAttributes();
+            attributes.Width = 20;
             // PenColor is a packed ARGB value.
-            acur_attributes.Color = System.Drawing.Color.FromArgb(PenColor);
-            oInkOverlay.Renderer.Draw(oGraphics, newStroke, acur_attributes);
+            attributes.Color = System.Drawing.Color.FromArgb(PenColor);
+            oInkOverlay.Renderer.Draw(oGraphics, newStroke, attributes);
             oGraphics.Dispose();
         }
 

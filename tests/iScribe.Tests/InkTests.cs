@@ -69,10 +69,10 @@ namespace iScribe.Tests
                 overlay.Ink.DeleteStrokes();
                 completed = false;
                 player = new cPlayStrokes();
-                player.PlayStrokes(page, ref overlay, ref label, ref completed, isAheadBy3: true);
+                player.PlayStrokes(page, ref overlay, ref label, ref completed, strokeByStroke: true);
                 Assert.Equal(3, overlay.Ink.Strokes.Count);
-                player.PlayStrokes(page, ref overlay, ref label, ref completed, isAheadBy3: true);
-                player.PlayStrokes(page, ref overlay, ref label, ref completed, isAheadBy3: true);
+                player.PlayStrokes(page, ref overlay, ref label, ref completed, strokeByStroke: true);
+                player.PlayStrokes(page, ref overlay, ref label, ref completed, strokeByStroke: true);
                 Assert.Equal(6, overlay.Ink.Strokes.Count);
                 Assert.True(completed);
             });
