@@ -182,7 +182,7 @@ namespace iScribe
 			Size primaryMonitorMaximizedWindowSize = SystemInformation.PrimaryMonitorMaximizedWindowSize;
 			// Restore bounds are 80% of the maximized size, inset by 10%. A 1920×1080 area gives
 			// (192, 108, 1536, 864). Load then resizes to the working area.
-			Bounds = new Rectangle((int)((double)primaryMonitorMaximizedWindowSize.Width * 0.1), (int)((double)primaryMonitorMaximizedWindowSize.Height * 0.1), (int)((double)primaryMonitorMaximizedWindowSize.Width * 0.8), (int)((double)primaryMonitorMaximizedWindowSize.Height * 0.8));
+			Bounds = new Rectangle((int)(primaryMonitorMaximizedWindowSize.Width * 0.1), (int)(primaryMonitorMaximizedWindowSize.Height * 0.1), (int)(primaryMonitorMaximizedWindowSize.Width * 0.8), (int)(primaryMonitorMaximizedWindowSize.Height * 0.8));
 			PictureBoxlabel1.Refresh();
 			base.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
 		}
@@ -198,8 +198,8 @@ namespace iScribe
 			cmbSpeed.SelectedIndex = 0;
 			cmbGotoPageNumber.SelectedIndex = 0;
 			cmbRecogLanguage.SelectedIndex = 0;
-			iScribe.PageLayout.PageSetup.A5.PageOrientation = iScribe.PageLayout.PageLayoutOrientation.Potrait;
-			CurrentPageOrientation = iScribe.PageLayout.PageSetup.A5.PageOrientation.GetHashCode();
+			PageSetup.A5.PageOrientation = PageLayoutOrientation.Potrait;
+			CurrentPageOrientation = (int)PageSetup.A5.PageOrientation;
 			ReadSourcePath();
 			ActualLeftPanelWidth = LeftPanel.Width;
 			ActualRightPanelWidth = RightPanel.Width;
@@ -235,8 +235,8 @@ namespace iScribe
 			set
 			{
 				oPageScaleMode = value;
-				// AutoScroll is off only for the mode whose value is 0.
-				CenterPanel.AutoScroll = (iPageScaleMode != 0);
+				// AutoScroll is off only for FitPage.
+				CenterPanel.AutoScroll = (iPageScaleMode != PageScaleMode.FitPage);
 				switch (iPageScaleMode)
 				{
 				case PageScaleMode.FitPage:
@@ -268,7 +268,7 @@ namespace iScribe
 				if (zoom != value)
 				{
 					zoom = value;
-					PageSetup pageSetup = iScribe.PageLayout.PageSetup.A5.Set(Pagesize.Screen).Set(zoom);
+					PageSetup pageSetup = PageSetup.A5.Set(Pagesize.Screen).Set(zoom);
 					PictureBoxlabel1.Size = pageSetup.Size;
 				}
 			}
@@ -280,17 +280,17 @@ namespace iScribe
 			{
 			case PageScaleMode.FitPage:
 			{
-				PageSetup pageSetup2 = iScribe.PageLayout.PageSetup.A5.Set(Pagesize.Screen);
+				PageSetup pageSetup = PageSetup.A5.Set(Pagesize.Screen);
 				// The page fits inside the panel with a 20-pixel margin, and the smaller ratio
 				// wins. For example, 744 / 500 and 610 / 700 give 0.871.
-				float num = (float)(CenterPanel.ClientSize.Width - 20) / pageSetup2.Width;
-				float num2 = (float)(CenterPanel.ClientSize.Height - 20) / pageSetup2.Height;
-				Zoom = Math.Min(num, num2);
+				float widthRatio = (CenterPanel.ClientSize.Width - 20) / pageSetup.Width;
+				float heightRatio = (CenterPanel.ClientSize.Height - 20) / pageSetup.Height;
+				Zoom = Math.Min(widthRatio, heightRatio);
 				break;
 			}
 			case PageScaleMode.FitWidth:
 				// Fit-width measures against PageSetup.Default with a 40-pixel margin.
-				Zoom = (float)(CenterPanel.ClientSize.Width - 40) / iScribe.PageLayout.PageSetup.Default.Set(Pagesize.Screen).Width;
+				Zoom = (CenterPanel.ClientSize.Width - 40) / PageSetup.Default.Set(Pagesize.Screen).Width;
 				break;
 			case PageScaleMode.ActualSize:
 			case PageScaleMode.Custom:
