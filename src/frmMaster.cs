@@ -386,44 +386,41 @@ namespace iScribe
 		private void ImportXML()
 		{
 			// With no source path the tables stay empty and an empty tree is shown.
-			if (string.IsNullOrEmpty(sSourcePath) || string.IsNullOrWhiteSpace(sSourcePath))
+			if (string.IsNullOrWhiteSpace(sSourcePath))
 			{
 				return;
 			}
-			DirectoryInfo directoryInfo = new DirectoryInfo(sSourcePath);
-			DirectoryInfo[] directories = directoryInfo.GetDirectories();
+			DirectoryInfo sourceFolder = new DirectoryInfo(sSourcePath);
+			DirectoryInfo[] directories = sourceFolder.GetDirectories();
 			if (directories.Count() <= 0)
 			{
 				return;
 			}
-			DirectoryInfo[] array = directories;
-			foreach (DirectoryInfo directoryInfo2 in array)
+			foreach (DirectoryInfo noteBookFolder in directories)
 			{
 				// Only the first *.xml file of each immediate subfolder is read. Folders without
 				// one are skipped, and deeper folders are never visited.
-				FileInfo[] files = directoryInfo2.GetFiles("*.xml");
+				FileInfo[] files = noteBookFolder.GetFiles("*.xml");
 				NoteBook oNoteBookXML = new NoteBook();
 				if (files.Length <= 0)
 				{
 					continue;
 				}
 				XmlDocument xmlDocument = new XmlDocument();
-				string fullName = files[0].FullName;
-				xmlDocument.Load(fullName);
+				xmlDocument.Load(files[0].FullName);
 				// "//DeviceID" searches the whole document and takes the first match. Its text
 				// becomes the dictionary key.
-				XmlNode xmlNode = xmlDocument.DocumentElement.SelectSingleNode("//DeviceID");
-				string innerText = xmlNode.InnerText;
-				XmlNode xmlNode2 = xmlDocument.DocumentElement.SelectSingleNode("//Notes");
-				for (int j = 0; j < xmlNode2.ChildNodes.Count; j++)
+				string sDeviceID = xmlDocument.DocumentElement.SelectSingleNode("//DeviceID").InnerText;
+				XmlNode notesNode = xmlDocument.DocumentElement.SelectSingleNode("//Notes");
+				for (int j = 0; j < notesNode.ChildNodes.Count; j++)
 				{
 					// Every child of Notes needs a Category attribute, otherwise reading it
 					// throws.
-					string value = xmlNode2.ChildNodes[j].Attributes["Category"].Value;
-					string innerText2 = xmlNode2.ChildNodes[j].InnerText;
-					oNoteBookXML = AddPagetoNoteBook(oNoteBookXML, value, innerText2, j);
+					string sNoteNPageID = notesNode.ChildNodes[j].Attributes["Category"].Value;
+					string sPageNote = notesNode.ChildNodes[j].InnerText;
+					oNoteBookXML = AddPagetoNoteBook(oNoteBookXML, sNoteNPageID, sPageNote, j);
 				}
-				AddNoteBooktoDictionary(innerText, oNoteBookXML);
+				AddNoteBooktoDictionary(sDeviceID, oNoteBookXML);
 			}
 		}
 
@@ -432,36 +429,31 @@ namespace iScribe
 			// The Category attribute must hold two integers joined by '_'. The first part goes to
 			// NoteNumber and the second to PageNumber. A missing '_' throws
 			// IndexOutOfRangeException, and a non-number throws FormatException.
-			string[] array = sNoteNPageID.Split('_');
-			int num = int.Parse(array[0]);
-			int num2 = int.Parse(array[1]);
-			char[] separator = new char[1]
-			{
-				'$'
-			};
+			string[] noteAndPage = sNoteNPageID.Split('_');
+			int noteNumber = int.Parse(noteAndPage[0]);
+			int pageNumber = int.Parse(noteAndPage[1]);
 			// RemoveEmptyEntries drops the empty piece after the trailing '$' that every record
 			// ends with. An empty Note text gives a page with no points.
-			string[] array2 = sPageNote.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+			string[] records = sPageNote.Split(new char[] { '$' }, StringSplitOptions.RemoveEmptyEntries);
 			PageNote pageNote = new PageNote();
 			oNoteBookXML.PageNotes.Add(pageNote);
 			PointState pointState = default(PointState);
-			oNoteBookXML.PageNotes[index].NoteNumber = num;
-			oNoteBookXML.PageNotes[index].PageNumber = num2;
-			for (int i = 0; i < array2.Length; i++)
+			oNoteBookXML.PageNotes[index].NoteNumber = noteNumber;
+			oNoteBookXML.PageNotes[index].PageNumber = pageNumber;
+			for (int i = 0; i < records.Length; i++)
 			{
-				string text = array2[i];
-				string[] array3 = text.Split('|');
-				pointState.State = Convert.ToInt16(array3[0]);
-				pointState.X = Convert.ToInt16(array3[2]);
+				string[] fields = records[i].Split('|');
+				pointState.State = Convert.ToInt16(fields[0]);
+				pointState.X = Convert.ToInt16(fields[2]);
 				// Coordinates are rotated on load. File field 2 becomes X, and Y is m_nDeviceW
 				// (14335) minus file field 1. For the record "0|120|340|…", X is 340 and Y is
 				// 14335 − 120 = 14215. Convert.ToInt16 throws OverflowException for values outside
 				// −32768..32767.
-				pointState.Y = m_nDeviceW - Convert.ToInt16(array3[1]);
+				pointState.Y = m_nDeviceW - Convert.ToInt16(fields[1]);
 				// The format must match the one PageNoteString writes. ParseExact throws on any
 				// other layout.
-				pointState.PointDateTime = DateTime.ParseExact(array3[3], "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture);
-				pointState.PenColor = Convert.ToInt32(array3[4]);
+				pointState.PointDateTime = DateTime.ParseExact(fields[3], "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture);
+				pointState.PenColor = Convert.ToInt32(fields[4]);
 				oNoteBookXML.PageNotes[index].Data.Add(pointState);
 			}
 			return oNoteBookXML;
@@ -471,7 +463,7 @@ namespace iScribe
 		{
 			// TryAdd returns false for a key already present. The first folder read with a given
 			// DeviceID is kept and later ones are ignored.
-			bool flag = DeviceMacNoteBookDictionary.TryAdd(sDeviceMACID, oXMLNotebook);
+			DeviceMacNoteBookDictionary.TryAdd(sDeviceMACID, oXMLNotebook);
 		}
 
 		private void ALLParentNotes()
@@ -488,20 +480,18 @@ namespace iScribe
 		private DataTable GetParentsfromDictionary()
 		{
 			DataTable dataTable = new DataTable();
-			DataColumn column = new DataColumn("iNoteParentID", typeof(int));
-			DataColumn column2 = new DataColumn("NoteParentName", typeof(string));
-			dataTable.Columns.AddRange(new DataColumn[2]
+			dataTable.Columns.AddRange(new DataColumn[]
 			{
-				column,
-				column2
+				new DataColumn("iNoteParentID", typeof(int)),
+				new DataColumn("NoteParentName", typeof(string))
 			});
 			// Parent IDs start at 1 and follow the dictionary's enumeration order. They are
 			// rebuilt on every load and only identify rows within one load.
-			int num = 1;
+			int iNoteParentID = 1;
 			foreach (KeyValuePair<string, NoteBook> item in DeviceMacNoteBookDictionary)
 			{
-				dataTable.Rows.Add(num, item.Key.ToString());
-				num++;
+				dataTable.Rows.Add(iNoteParentID, item.Key);
+				iNoteParentID++;
 			}
 			return dataTable;
 		}
@@ -509,7 +499,7 @@ namespace iScribe
 		private void AllChildnotes(DataTable ALLParentTable)
 		{
 			CreatingTableColumns(AllChildTable);
-			int num = 0;
+			int childRowIndex = 0;
 			for (int i = 0; i < ALLParentTable.Rows.Count; i++)
 			{
 				DataTable childsofParents = GetChildsofParents(ALLParentTable.Rows[i]["NoteParentName"].ToString(), Convert.ToInt16(ALLParentTable.Rows[i]["iNoteParentID"]));
@@ -517,12 +507,12 @@ namespace iScribe
 				{
 					try
 					{
-						AddingRowDataToTable(AllChildTable, num, childsofParents, j);
+						AddingRowDataToTable(AllChildTable, childRowIndex, childsofParents, j);
 					}
 					catch (Exception)
 					{
 					}
-					num++;
+					childRowIndex++;
 				}
 			}
 		}
@@ -538,25 +528,22 @@ namespace iScribe
 		private DataTable GetChildsofParents(string sDeviceID, int iNoteParentID)
 		{
 			DataTable dataTable = new DataTable();
-			DataColumn column = new DataColumn("iNoteID", typeof(string));
-			DataColumn column2 = new DataColumn("nNoteName", typeof(string));
-			DataColumn column3 = new DataColumn("iNoteParentID", typeof(int));
-			dataTable.Columns.AddRange(new DataColumn[3]
+			dataTable.Columns.AddRange(new DataColumn[]
 			{
-				column,
-				column2,
-				column3
+				new DataColumn("iNoteID", typeof(string)),
+				new DataColumn("nNoteName", typeof(string)),
+				new DataColumn("iNoteParentID", typeof(int))
 			});
 			NoteBook noteBook = DeviceMacNoteBookDictionary[sDeviceID];
 			for (int i = 0; i < noteBook.PageNotes.Count; i++)
 			{
-				string text = noteBook.PageNotes[i].NoteNumber.ToString();
-				string text2 = noteBook.PageNotes[i].PageNumber.ToString();
+				string noteNumber = noteBook.PageNotes[i].NoteNumber.ToString();
+				string pageNumber = noteBook.PageNotes[i].PageNumber.ToString();
 				// The page ID is the parent ID, note number and page number joined by '_'. For
 				// example, parent 2, note 3, page 1 gives "2_3_1".
-				string value = iNoteParentID + "_" + text + "_" + text2;
-				string value2 = "Page_" + text + "_" + text2;
-				dataTable.Rows.Add(value, value2, iNoteParentID);
+				string iNoteID = iNoteParentID + "_" + noteNumber + "_" + pageNumber;
+				string nNoteName = "Page_" + noteNumber + "_" + pageNumber;
+				dataTable.Rows.Add(iNoteID, nNoteName, iNoteParentID);
 			}
 			return dataTable;
 		}
@@ -583,20 +570,19 @@ namespace iScribe
 		private void DatagridviewColumnsCreate()
 		{
 			NestedDG.Columns.Add("ParentName", "Parent Name");
-			DataGridViewCheckBoxColumn dataGridViewCheckBoxColumn = new DataGridViewCheckBoxColumn();
-			dataGridViewCheckBoxColumn.HeaderText = "";
-			dataGridViewCheckBoxColumn.Name = "Select";
-			NestedDG.Columns.Add(dataGridViewCheckBoxColumn);
-			DataGridViewCheckBoxColumn dataGridViewCheckBoxColumn2 = new DataGridViewCheckBoxColumn();
-			dataGridViewCheckBoxColumn2.HeaderText = "";
-			dataGridViewCheckBoxColumn2.Name = "Select2";
-			NestedDG.Columns.Add(dataGridViewCheckBoxColumn2);
-			Image image = Resources.expand;
-			DataGridViewImageColumn dataGridViewImageColumn = new DataGridViewImageColumn();
-			dataGridViewImageColumn.Image = image;
-			dataGridViewImageColumn.HeaderText = "";
-			dataGridViewImageColumn.Name = "Img";
-			NestedDG.Columns.Add(dataGridViewImageColumn);
+			DataGridViewCheckBoxColumn selectColumn = new DataGridViewCheckBoxColumn();
+			selectColumn.HeaderText = "";
+			selectColumn.Name = "Select";
+			NestedDG.Columns.Add(selectColumn);
+			DataGridViewCheckBoxColumn select2Column = new DataGridViewCheckBoxColumn();
+			select2Column.HeaderText = "";
+			select2Column.Name = "Select2";
+			NestedDG.Columns.Add(select2Column);
+			DataGridViewImageColumn imgColumn = new DataGridViewImageColumn();
+			imgColumn.Image = Resources.expand;
+			imgColumn.HeaderText = "";
+			imgColumn.Name = "Img";
+			NestedDG.Columns.Add(imgColumn);
 			NestedDG.Columns.Add("INoteParentID", "NoteParent ID");
 			NestedDG.Columns["INoteParentID"].Visible = false;
 			NestedDG.Columns.Add("INoteID", "Note ID");
@@ -619,43 +605,43 @@ namespace iScribe
 			NestedDG.Columns["ParentName"].Width = 240;
 		}
 
-		private int[] ParentChildBinding(List<int> ListiNoteParentID, bool tick, int CurrentRowIndex)
+		private int[] ParentChildBinding(List<int> ListiNoteParentID, bool tick, int CurrentParentID)
 		{
-			int[] array = new int[2];
+			int[] pageRowRange = new int[2];
 			int j = 0;
-			int num = NestedDG.Rows.Add();
-			NestedDG.Rows[num].Cells["ParentName"].Value = "Device ID";
-			NestedDG.Rows[num].DefaultCellStyle.BackColor = SystemColors.MenuBar;
-			NestedDG.Rows[num].DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Bold);
+			int rowIndex = NestedDG.Rows.Add();
+			NestedDG.Rows[rowIndex].Cells["ParentName"].Value = "Device ID";
+			NestedDG.Rows[rowIndex].DefaultCellStyle.BackColor = SystemColors.MenuBar;
+			NestedDG.Rows[rowIndex].DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Bold);
 			// INoteID "0" marks rows that are not pages. A click in column 0 only draws a page
 			// when INoteID is not "0".
-			NestedDG.Rows[num].Cells["INoteID"].Value = "0";
+			NestedDG.Rows[rowIndex].Cells["INoteID"].Value = "0";
 			for (int i = 0; i < NestedDG.Columns.Count; i++)
 			{
 				if (i != 0)
 				{
-					MergePaint(num, i);
+					MergePaint(rowIndex, i);
 				}
 			}
 			for (int k = 0; k < ALLParentTable.Rows.Count; k++)
 			{
-				num = NestedDG.Rows.Add();
-				NestedDG.Rows[num].Cells["INoteParentID"].Value = ALLParentTable.Rows[k]["iNoteParentID"];
-				string text = ALLParentTable.Rows[k]["NoteParentName"].ToString();
+				rowIndex = NestedDG.Rows.Add();
+				NestedDG.Rows[rowIndex].Cells["INoteParentID"].Value = ALLParentTable.Rows[k]["iNoteParentID"];
+				string sParentName = ALLParentTable.Rows[k]["NoteParentName"].ToString();
 				// Everything up to and including the first '_' is dropped from the display name.
 				// "X_user_stamp" shows as "user_stamp", and a name without '_' is shown whole
 				// (IndexOf gives −1, so nothing is removed).
-				int num2 = text.IndexOf("_") + 1;
-				text = text.Remove(0, num2);
-				NestedDG.Rows[num].Cells["ParentName"].Value = text;
-				NestedDG.Rows[num].Cells["Select"].Value = ALLParentTable.Rows[k]["bCheckedStatus"];
-				NestedDG.Rows[num].Cells["Select"].ToolTipText = "Parent";
-				NestedDG.Rows[num].Cells["INoteID"].Value = "0";
+				int prefixLength = sParentName.IndexOf("_") + 1;
+				sParentName = sParentName.Remove(0, prefixLength);
+				NestedDG.Rows[rowIndex].Cells["ParentName"].Value = sParentName;
+				NestedDG.Rows[rowIndex].Cells["Select"].Value = ALLParentTable.Rows[k]["bCheckedStatus"];
+				NestedDG.Rows[rowIndex].Cells["Select"].ToolTipText = "Parent";
+				NestedDG.Rows[rowIndex].Cells["INoteID"].Value = "0";
 				for (int l = 1; l < NestedDG.Columns.Count; l++)
 				{
 					if (l != 1 && l != 3 && l != 4 && l != 5)
 					{
-						MergePaint(num, l);
+						MergePaint(rowIndex, l);
 					}
 				}
 				// This walks ListiNoteParentID and the parent rows in step with one index j. It
@@ -663,75 +649,74 @@ namespace iScribe
 				// is why every Add to the list is followed by Sort().
 				if (ListiNoteParentID.Count > j && ListiNoteParentID[j] == Convert.ToInt16(ALLParentTable.Rows[k]["iNoteParentID"]))
 				{
-					NestedDG.Rows[num].Cells[3].Value = Resources.collapse;
-					NestedDG.Rows[num].Cells[3].ToolTipText = "collapse";
-					num = NestedDG.Rows.Add();
-					NestedDG.Rows[num].Cells[3].ToolTipText = "collapse";
-					NestedDG.Rows[num].Cells["ParentName"].Value = "Pages";
-					NestedDG.Rows[num].Cells["INoteParentID"].Value = ALLParentTable.Rows[k]["iNoteParentID"];
-					NestedDG.Rows[num].DefaultCellStyle.BackColor = SystemColors.Menu;
-					NestedDG.Rows[num].DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 9f, FontStyle.Bold);
-					NestedDG.Rows[num].Cells["INoteID"].Value = "0";
-					MergePaint(num, 1);
-					MergePaint(num, 2);
-					MergePaint(num, 3);
-					bool flag = false;
-					DataTable dataTable = new DataTable();
-					CreatingTableColumns(dataTable);
-					int num3 = 0;
+					NestedDG.Rows[rowIndex].Cells[3].Value = Resources.collapse;
+					NestedDG.Rows[rowIndex].Cells[3].ToolTipText = "collapse";
+					rowIndex = NestedDG.Rows.Add();
+					NestedDG.Rows[rowIndex].Cells[3].ToolTipText = "collapse";
+					NestedDG.Rows[rowIndex].Cells["ParentName"].Value = "Pages";
+					NestedDG.Rows[rowIndex].Cells["INoteParentID"].Value = ALLParentTable.Rows[k]["iNoteParentID"];
+					NestedDG.Rows[rowIndex].DefaultCellStyle.BackColor = SystemColors.Menu;
+					NestedDG.Rows[rowIndex].DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 9f, FontStyle.Bold);
+					NestedDG.Rows[rowIndex].Cells["INoteID"].Value = "0";
+					MergePaint(rowIndex, 1);
+					MergePaint(rowIndex, 2);
+					MergePaint(rowIndex, 3);
+					bool found = false;
+					DataTable pageTable = new DataTable();
+					CreatingTableColumns(pageTable);
+					int pageRowIndex = 0;
 					// AllChildnotes appends each parent's pages as one contiguous run. The loop
 					// can therefore stop at the first non-matching row after a match.
 					for (int m = 0; m < AllChildTable.Rows.Count; m++)
 					{
 						if (Convert.ToInt16(AllChildTable.Rows[m]["INoteParentID"]) == ListiNoteParentID[j])
 						{
-							AddingRowDataToTable(dataTable, num3, AllChildTable, m);
-							flag = true;
-							num3++;
+							AddingRowDataToTable(pageTable, pageRowIndex, AllChildTable, m);
+							found = true;
+							pageRowIndex++;
 						}
-						else if (flag)
+						else if (found)
 						{
 							break;
 						}
 					}
 					// Returns the first and last grid row of the pages under the parent
-					// CurrentRowIndex. Both stay 0 when that parent is not expanded, so the caller
+					// CurrentParentID. Both stay 0 when that parent is not expanded, so the caller
 					// then selects the header row.
-					if (CurrentRowIndex == ListiNoteParentID[j])
+					if (CurrentParentID == ListiNoteParentID[j])
 					{
-						array[0] = num + 1;
-						array[1] = num + dataTable.Rows.Count;
+						pageRowRange[0] = rowIndex + 1;
+						pageRowRange[1] = rowIndex + pageTable.Rows.Count;
 					}
-					for (int n = 0; n < dataTable.Rows.Count; n++)
+					for (int n = 0; n < pageTable.Rows.Count; n++)
 					{
-						num = NestedDG.Rows.Add();
-						NestedDG.Rows[num].Cells["ParentName"].Value = dataTable.Rows[n]["nNoteName"];
-						NestedDG.Rows[num].Cells["INoteParentID"].Value = dataTable.Rows[n]["iNoteParentID"];
-						NestedDG.Rows[num].Cells["INoteID"].Value = dataTable.Rows[n]["iNoteID"];
-						NestedDG.Rows[num].Cells["Select2"].Value = dataTable.Rows[n]["bCheckedStatus"];
+						rowIndex = NestedDG.Rows.Add();
+						NestedDG.Rows[rowIndex].Cells["ParentName"].Value = pageTable.Rows[n]["nNoteName"];
+						NestedDG.Rows[rowIndex].Cells["INoteParentID"].Value = pageTable.Rows[n]["iNoteParentID"];
+						NestedDG.Rows[rowIndex].Cells["INoteID"].Value = pageTable.Rows[n]["iNoteID"];
+						NestedDG.Rows[rowIndex].Cells["Select2"].Value = pageTable.Rows[n]["bCheckedStatus"];
 						if (tick)
 						{
-							NestedDG.Rows[num].Cells["Select2"].Value = true;
+							NestedDG.Rows[rowIndex].Cells["Select2"].Value = true;
 						}
-						MergePaint(num, 1);
-						MergePaint(num, 3);
+						MergePaint(rowIndex, 1);
+						MergePaint(rowIndex, 3);
 					}
 					j++;
 				}
 			}
-			return array;
+			return pageRowRange;
 		}
 
 		private MergeCells MergePaint(int i, int j)
 		{
-			MergeCells mergeCells = new MergeCells();
 			NestedDG.Rows[i].Cells[j] = new MergeCells();
 			// Mono's cell setter inserts rather than replaces, so the displaced cell is dropped.
 			if (NestedDG.Rows[i].Cells.Count > NestedDG.Columns.Count)
 			{
 				NestedDG.Rows[i].Cells.RemoveAt(j + 1);
 			}
-			mergeCells = (MergeCells)NestedDG.Rows[i].Cells[j];
+			MergeCells mergeCells = (MergeCells)NestedDG.Rows[i].Cells[j];
 			mergeCells.LeftColumn = j - 1;
 			mergeCells.RightColumn = j + 1;
 			if (j == 1 || j == 2)
@@ -756,55 +741,54 @@ namespace iScribe
 			{
 				if (NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText == "collapse")
 				{
-					int num = Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value);
-					listiNoteParentID.Remove(Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value));
+					int iNoteParentID = Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value);
+					listiNoteParentID.Remove(iNoteParentID);
 					ResetDataGridView();
 					DatagridviewColumnsCreate();
-					int[] array = ParentChildBinding(listiNoteParentID, tick: false, num);
+					int[] pageRowRange = ParentChildBinding(listiNoteParentID, tick: false, iNoteParentID);
 					// The last page row is selected first and then the first one, so the grid
 					// scrolls to show the whole expanded block.
-					NestedDG.CurrentCell = NestedDG.Rows[array[1]].Cells[0];
-					NestedDG.CurrentCell = NestedDG.Rows[array[0]].Cells[0];
+					NestedDG.CurrentCell = NestedDG.Rows[pageRowRange[1]].Cells[0];
+					NestedDG.CurrentCell = NestedDG.Rows[pageRowRange[0]].Cells[0];
 					NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.expand;
 					NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText = "expand";
 				}
 				else
 				{
-					int num2 = Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value);
-					listiNoteParentID.Add(Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value));
+					int iNoteParentID = Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value);
+					listiNoteParentID.Add(iNoteParentID);
 					listiNoteParentID.Sort();
 					ResetDataGridView();
 					DatagridviewColumnsCreate();
-					int[] array2 = ParentChildBinding(listiNoteParentID, tick: false, num2);
+					int[] pageRowRange = ParentChildBinding(listiNoteParentID, tick: false, iNoteParentID);
 					NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.collapse;
 					NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText = "collapse";
-					NestedDG.CurrentCell = NestedDG.Rows[array2[1]].Cells[0];
-					NestedDG.CurrentCell = NestedDG.Rows[array2[0]].Cells[0];
+					NestedDG.CurrentCell = NestedDG.Rows[pageRowRange[1]].Cells[0];
+					NestedDG.CurrentCell = NestedDG.Rows[pageRowRange[0]].Cells[0];
 				}
 			}
 			else if (e.ColumnIndex == 0)
 			{
-				string text = NestedDG.Rows[e.RowIndex].Cells["ParentName"].Value.ToString();
-				if (!(text != "Device ID"))
+				string sParentName = NestedDG.Rows[e.RowIndex].Cells["ParentName"].Value.ToString();
+				if (sParentName == "Device ID")
 				{
 					ClearInkOverlay();
 					grpBoxPlay.Enabled = false;
 					ResetCanvas();
 					return;
 				}
-				string text2 = NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value.ToString();
-				if (text2 != "0")
+				string iNoteID = NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value.ToString();
+				if (iNoteID != "0")
 				{
 					// Page rows are named "Page_<note>_<page>", so index 1 is the note number and
 					// index 2 the page number.
-					string[] array3 = text.Split('_');
-					string text3 = NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value.ToString();
-					DataRow[] array4 = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-					string text4 = array4[0]["NoteParentName"].ToString();
-					CurrentDeviceID = text4;
+					string[] noteAndPage = sParentName.Split('_');
+					DataRow[] parentRows = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
+					string sDeviceID = parentRows[0]["NoteParentName"].ToString();
+					CurrentDeviceID = sDeviceID;
 					ResetCanvas();
 					grpBoxPlay.Enabled = true;
-					DrawNote(text4, int.Parse(array3[1]), int.Parse(array3[2]));
+					DrawNote(sDeviceID, int.Parse(noteAndPage[1]), int.Parse(noteAndPage[2]));
 				}
 				else
 				{
@@ -818,16 +802,16 @@ namespace iScribe
 				// Because the cell is read-only, this is still the value from before the click.
 				if (!Convert.ToBoolean(NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value))
 				{
-					DataRow[] array5 = ALLParentTable.Select("iNoteParentID ='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-					int directParentIndex = ALLParentTable.Rows.IndexOf(array5[0]);
-					ALLParentTable.Rows[directParentIndex]["bCheckedStatus"] = true;
-					DataRow[] array6 = AllChildTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-					if (array6.Count() > 0)
+					DataRow[] parentRows = ALLParentTable.Select("iNoteParentID ='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
+					int parentIndex = ALLParentTable.Rows.IndexOf(parentRows[0]);
+					ALLParentTable.Rows[parentIndex]["bCheckedStatus"] = true;
+					DataRow[] childRows = AllChildTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
+					if (childRows.Count() > 0)
 					{
-						for (int i = 0; i < array6.Count(); i++)
+						for (int i = 0; i < childRows.Count(); i++)
 						{
-							int directParentIndex2 = AllChildTable.Rows.IndexOf(array6[i]);
-							AllChildTable.Rows[directParentIndex2]["bCheckedStatus"] = true;
+							int childIndex = AllChildTable.Rows.IndexOf(childRows[i]);
+							AllChildTable.Rows[childIndex]["bCheckedStatus"] = true;
 						}
 					}
 					if (!listiNoteParentID.Contains(Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value)))
@@ -835,25 +819,25 @@ namespace iScribe
 						listiNoteParentID.Add(Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value));
 						listiNoteParentID.Sort();
 					}
-					int num3 = Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value);
+					int iNoteParentID = Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value);
 					ResetDataGridView();
 					DatagridviewColumnsCreate();
 					// Ticking a parent expands it and rebuilds the grid. Its pages then show
 					// ticked from AllChildTable's bCheckedStatus.
-					int[] array7 = ParentChildBinding(listiNoteParentID, tick: false, num3);
-					NestedDG.CurrentCell = NestedDG.Rows[array7[1]].Cells[0];
-					NestedDG.CurrentCell = NestedDG.Rows[array7[0]].Cells[0];
+					int[] pageRowRange = ParentChildBinding(listiNoteParentID, tick: false, iNoteParentID);
+					NestedDG.CurrentCell = NestedDG.Rows[pageRowRange[1]].Cells[0];
+					NestedDG.CurrentCell = NestedDG.Rows[pageRowRange[0]].Cells[0];
 				}
 				else
 				{
-					DataRow[] array8 = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-					int directParentIndex3 = ALLParentTable.Rows.IndexOf(array8[0]);
-					ALLParentTable.Rows[directParentIndex3]["bCheckedStatus"] = false;
-					DataRow[] array9 = AllChildTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-					for (int j = 0; j < array9.Count(); j++)
+					DataRow[] parentRows = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
+					int rowIndex = ALLParentTable.Rows.IndexOf(parentRows[0]);
+					ALLParentTable.Rows[rowIndex]["bCheckedStatus"] = false;
+					DataRow[] childRows = AllChildTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
+					for (int j = 0; j < childRows.Count(); j++)
 					{
-						directParentIndex3 = AllChildTable.Rows.IndexOf(array9[j]);
-						AllChildTable.Rows[directParentIndex3]["bCheckedStatus"] = false;
+						rowIndex = AllChildTable.Rows.IndexOf(childRows[j]);
+						AllChildTable.Rows[rowIndex]["bCheckedStatus"] = false;
 					}
 					// Unticking a parent does not rebuild the grid. The parent and the page rows
 					// below it are cleared in place.
@@ -868,26 +852,25 @@ namespace iScribe
 				}
 				if (!Convert.ToBoolean(NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value))
 				{
-					DataRow[] array10 = AllChildTable.Select("iNoteID='" + NestedDG.Rows[e.RowIndex].Cells["iNoteID"].Value + "'");
-					int directParentIndex4 = AllChildTable.Rows.IndexOf(array10[0]);
-					AllChildTable.Rows[directParentIndex4]["bCheckedStatus"] = true;
+					DataRow[] pageRows = AllChildTable.Select("iNoteID='" + NestedDG.Rows[e.RowIndex].Cells["iNoteID"].Value + "'");
+					int pageIndex = AllChildTable.Rows.IndexOf(pageRows[0]);
+					AllChildTable.Rows[pageIndex]["bCheckedStatus"] = true;
 					NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = true;
-					DataRow[] array11 = AllChildTable.Select("INoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-					bool flag = true;
-					DataRow[] array12 = array11;
-					foreach (DataRow dataRow in array12)
+					DataRow[] childRows = AllChildTable.Select("INoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
+					bool allChecked = true;
+					foreach (DataRow dataRow in childRows)
 					{
 						if (!Convert.ToBoolean(dataRow["bCheckedStatus"]))
 						{
-							flag = false;
+							allChecked = false;
 							break;
 						}
 					}
-					if (flag)
+					if (allChecked)
 					{
-						DataRow[] array13 = ALLParentTable.Select("INoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-						int directParentIndex5 = ALLParentTable.Rows.IndexOf(array13[0]);
-						ALLParentTable.Rows[directParentIndex5]["bCheckedStatus"] = true;
+						DataRow[] parentRows = ALLParentTable.Select("INoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
+						int parentIndex = ALLParentTable.Rows.IndexOf(parentRows[0]);
+						ALLParentTable.Rows[parentIndex]["bCheckedStatus"] = true;
 						// The first row with this parent ID is the parent row itself, because the
 						// parent is added before its "Pages" and page rows.
 						for (int l = 0; l < NestedDG.Rows.Count; l++)
@@ -903,12 +886,12 @@ namespace iScribe
 				else
 				{
 					NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = false;
-					DataRow[] array14 = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-					int directParentIndex6 = ALLParentTable.Rows.IndexOf(array14[0]);
-					ALLParentTable.Rows[directParentIndex6]["bCheckedStatus"] = false;
-					DataRow[] array15 = AllChildTable.Select("iNoteID='" + NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value + "'");
-					directParentIndex6 = AllChildTable.Rows.IndexOf(array15[0]);
-					AllChildTable.Rows[directParentIndex6]["bCheckedStatus"] = false;
+					DataRow[] parentRows = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
+					int rowIndex = ALLParentTable.Rows.IndexOf(parentRows[0]);
+					ALLParentTable.Rows[rowIndex]["bCheckedStatus"] = false;
+					DataRow[] pageRows = AllChildTable.Select("iNoteID='" + NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value + "'");
+					rowIndex = AllChildTable.Rows.IndexOf(pageRows[0]);
+					AllChildTable.Rows[rowIndex]["bCheckedStatus"] = false;
 					for (int m = 0; m < NestedDG.Rows.Count; m++)
 					{
 						if (Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) == Convert.ToInt16(NestedDG.Rows[m].Cells["INoteParentID"].Value) && NestedDG.Rows[m].Cells["Select"].ToolTipText== "Parent")
@@ -947,18 +930,18 @@ namespace iScribe
 		{
 			ClearInkOverlay();
 			NoteBook noteBook = DeviceMacNoteBookDictionary[DeviceID];
-			int num = -1;
+			int pageIndex = -1;
 			for (int i = 0; i < noteBook.PageNotes.Count; i++)
 			{
 				if (noteBook.PageNotes[i].NoteNumber == NoteNumber && noteBook.PageNotes[i].PageNumber == PageNumber)
 				{
-					num = i;
+					pageIndex = i;
 					break;
 				}
 			}
-			// If no page matches, num stays −1 and the indexer throws.
-			CurrentPageNote = noteBook.PageNotes[num];
-			noteBook.PageNotes[num].CreateInkStrokes(oInkOverlay.Ink);
+			// If no page matches, pageIndex stays −1 and the indexer throws.
+			CurrentPageNote = noteBook.PageNotes[pageIndex];
+			noteBook.PageNotes[pageIndex].CreateInkStrokes(oInkOverlay.Ink);
 			PictureBoxlabel1.Refresh();
 		}
 
