@@ -957,10 +957,10 @@ namespace iScribe
 			bool result = false;
 			DeviceEvents();
 			ePenController.GetInstance()._ConnectInitialize(oeDeviceType, IntPtr.Zero);
-			int num = ePenController.GetInstance()._ConnectOpen();
+			int openResult = ePenController.GetInstance()._ConnectOpen();
 			// A return value of 0 counts as a successful open. Only then is the version requested,
 			// and the MAC label is filled by J7E_gatewatVersionEvt.
-			if (num == 0)
+			if (openResult == 0)
 			{
 				result = true;
 				ePenController.GetInstance()._Send(cmdId.DEVICE_VERSION);
@@ -993,10 +993,10 @@ namespace iScribe
 		private void OnlineDataReportEvt(byte bIndex, byte bPenStatus, short bx, short by, short bPress)
 		{
 			// Status 17 is passed through unchanged. Every other status is passed as 0.
-			int num = (bPenStatus == 17) ? 17 : 0;
+			int iPenStatus = (bPenStatus == 17) ? 17 : 0;
 			if (CurrentNoteBook != null)
 			{
-				ocOnline.DrawStrokes(num, bx, by, ref CurrentNoteBook, ref CurrentPageIndex, ref oInkOverlay, ref PictureBoxlabel1, PenColor);
+				ocOnline.DrawStrokes(iPenStatus, bx, by, ref CurrentNoteBook, ref CurrentPageIndex, ref oInkOverlay, ref PictureBoxlabel1, PenColor);
 			}
 		}
 
@@ -1242,12 +1242,11 @@ namespace iScribe
 
 		private void SaveDeviceData(string sDeviceMacID, string sUserName)
 		{
-			string outputPath = Settings.Default.OutputPath.ToString();
-			XmlDocument oXmlDocument = new XmlDocument();
+			string outputPath = Settings.Default.OutputPath;
 			// Seconds resolution: two saves within the same second by the same user get the same
 			// folder and file name.
 			string sCurrentDateTime = DateTime.Now.ToString("ddMMyyyyHHmmss");
-			oXmlDocument = CreateXML(RefineNoteBook(CurrentNoteBook), sDeviceMacID, sUserName, sCurrentDateTime);
+			XmlDocument oXmlDocument = CreateXML(RefineNoteBook(CurrentNoteBook), sDeviceMacID, sUserName, sCurrentDateTime);
 			SaveInLocation(oXmlDocument, outputPath, sDeviceMacID, sUserName, sCurrentDateTime);
 		}
 
@@ -1262,8 +1261,7 @@ namespace iScribe
 			{
 				if (oNoteBooktoRefine.PageNotes[i].Data.Count > 0)
 				{
-					PageNote item = oNoteBooktoRefine.PageNotes[i];
-					noteBook.PageNotes.Add(item);
+					noteBook.PageNotes.Add(oNoteBooktoRefine.PageNotes[i]);
 				}
 			}
 			return noteBook;
@@ -1285,7 +1283,7 @@ namespace iScribe
 			xmlElement3.InnerText = ApplicationVersion;
 			xmlElement.AppendChild(xmlElement3);
 			XmlElement xmlElement4 = xmlDocument.CreateElement("DeviceType");
-			xmlElement4.InnerText = _eDeviceType.GetHashCode().ToString();
+			xmlElement4.InnerText = ((int)_eDeviceType).ToString();
 			xmlElement.AppendChild(xmlElement4);
 			XmlElement xmlElement5 = xmlDocument.CreateElement("Orientation");
 			xmlElement5.InnerText = CurrentPageOrientation.ToString();
@@ -1317,16 +1315,8 @@ namespace iScribe
 					// example, state 0 at (120, 340) in black gives
 					// "0|120|340|<stamp>|-16777216$". AddPagetoNoteBook splits on '$' and then on
 					// '|' and reads the fields back by these positions.
-					string str = PageDataPoints[i].State.ToString() + "|";
 					PointState pointState = PageDataPoints[i];
-					string str2 = str + pointState.X + "|";
-					pointState = PageDataPoints[i];
-					string str3 = str2 + pointState.Y + "|";
-					pointState = PageDataPoints[i];
-					string str4 = str3 + pointState.PointDateTime.ToString("yyyyMMddHHmmssfff") + "|";
-					pointState = PageDataPoints[i];
-					string value = str4 + pointState.PenColor + "$";
-					stringBuilder.Append(value);
+					stringBuilder.Append(pointState.State + "|" + pointState.X + "|" + pointState.Y + "|" + pointState.PointDateTime.ToString("yyyyMMddHHmmssfff") + "|" + pointState.PenColor + "$");
 				}
 				text = stringBuilder.ToString();
 			}
@@ -1416,8 +1406,8 @@ namespace iScribe
 			// The column count is checked first.
 			if (ALLParentTable.Columns.Count > 0)
 			{
-				DataRow[] array = ALLParentTable.Select("bCheckedStatus = true");
-				if (array.Count() > 0)
+				DataRow[] checkedParents = ALLParentTable.Select("bCheckedStatus = true");
+				if (checkedParents.Count() > 0)
 				{
 					SelectedNoteParents();
 					MessageBox.Show("PDF(s) Generated", "rennoNix");
@@ -1435,9 +1425,8 @@ namespace iScribe
 
 		private void SelectedNoteParents()
 		{
-			DataRow[] array = ALLParentTable.Select("bCheckedStatus = true");
-			DataRow[] array2 = array;
-			foreach (DataRow dataRow in array2)
+			DataRow[] checkedParents = ALLParentTable.Select("bCheckedStatus = true");
+			foreach (DataRow dataRow in checkedParents)
 			{
 				string text = dataRow["NoteParentName"].ToString();
 				NoteBook oNoteBook = DeviceMacNoteBookDictionary[text];
@@ -1450,9 +1439,6 @@ namespace iScribe
 
 		private void GeneratePdf(string pdfFileName, NoteBook oNoteBook)
 		{
-			PageSetup pageSetup = iScribe.PageLayout.PageSetup.A5.Set(Pagesize.Milimeter);
-			int width = (int)pageSetup.Width;
-			int height = (int)pageSetup.Height;
 			PdfDocument pdfDocument = new PdfDocument();
 			pdfDocument.Info.Author = "rennoNix";
 			pdfDocument.Info.CreationDate = DateTime.Now;
@@ -1466,7 +1452,7 @@ namespace iScribe
 				XGraphics xGraphics = XGraphics.FromPdfPage(pdfPage);
 				// Ink coordinates are scaled by 0.027 before drawing, so the pen width of 20
 				// becomes 0.54 on the page.
-				xGraphics.ScaleTransform(0.02700000070035458);
+				xGraphics.ScaleTransform(0.027f);
 				xGraphics.SmoothingMode = XSmoothingMode.HighQuality;
 				XPen pen = new XPen(XColor.FromKnownColor(XKnownColor.Black));
 				pen.Width = 20.0;
@@ -1494,7 +1480,7 @@ namespace iScribe
 		{
 			if (btnShowHideLeftRightPanels.Text == "Hide")
 			{
-				for (int num = ActualLeftPanelWidth; num > 0; num--)
+				for (int i = ActualLeftPanelWidth; i > 0; i--)
 				{
 					LeftPanel.Width--;
 					RightPanel.Width--;
@@ -1524,14 +1510,13 @@ namespace iScribe
 		{
 			if (ALLParentTable.Columns.Count > 0)
 			{
-				DataRow[] array = ALLParentTable.Select("bCheckedStatus = true");
-				if (array.Count() > 0)
+				DataRow[] checkedParents = ALLParentTable.Select("bCheckedStatus = true");
+				if (checkedParents.Count() > 0)
 				{
 					// Conversion needs both a language and a content type.
 					if(ContentPartType != string.Empty && RecogLanguage != string.Empty)
                     {
-						DataRow[] array2 = array;
-						foreach (DataRow dataRow in array2)
+						foreach (DataRow dataRow in checkedParents)
 						{
 							string text = dataRow["NoteParentName"].ToString();
 							NoteBook oNoteBook = DeviceMacNoteBookDictionary[text];
@@ -1560,7 +1545,7 @@ namespace iScribe
 
 		internal void ConvertData(NoteBook oNoteBook, string TypeOfContentPart, string OutputFilePath, bool IsOnlinedata)
 		{
-			string str = "";
+			string sMessage = "";
 			try
 			{
 				frmConversionBGWorker frmConversionBGWorker = new frmConversionBGWorker(oNoteBook, TypeOfContentPart, RecogLanguage, OutputFilePath, IsOnlinedata);
@@ -1571,35 +1556,35 @@ namespace iScribe
 					{
 						var IsSuccess = true;
 						SaveOutputFile(result, TypeOfContentPart, OutputFilePath, ref IsSuccess);
-						str = ((!IsSuccess) ? "Data Conversion / Export Unsuccessful" : "Data Converted and Saved in the configured path.");
+						sMessage = ((!IsSuccess) ? "Data Conversion / Export Unsuccessful" : "Data Converted and Saved in the configured path.");
 						result.Clear();
 					}
 					else
 					{
-						str = "Data Conversion / Export Unsuccessful";
+						sMessage = "Data Conversion / Export Unsuccessful";
 					}
 				}
 				else
 				{
-					str = "Data Conversion Unsuccessful!";
+					sMessage = "Data Conversion Unsuccessful!";
 				}
 			}
 			catch (Exception)
 			{
-				str = "Data Conversion / Export Unsuccessful";
+				sMessage = "Data Conversion / Export Unsuccessful";
 			}
 			finally
 			{
 				// A message is shown on every path. Exceptions are caught and reported with the
 				// generic failure text.
-				MessageBox.Show(str, "rennoNix");
+				MessageBox.Show(sMessage, "rennoNix");
 			}
 		}
 
 		internal void SaveOutputFile(List<StringBuilder> myResult, string TypeOfContentPart, string OutputFilePath, ref bool IsSuccess)
 		{
 			Microsoft.Office.Interop.Word.Application application = new Microsoft.Office.Interop.Word.Application();
-			object val = Missing.Value;
+			object missing = Missing.Value;
 			frmOutputBGWorker frmOutputBGWorker = new frmOutputBGWorker(myResult, TypeOfContentPart, ref application);
 			if (frmOutputBGWorker.ShowDialog(this) == DialogResult.OK)
 			{
@@ -1610,27 +1595,9 @@ namespace iScribe
 					{
 						// OutputFilePath has no extension, and ".docx" is appended here.
 						object fileName = OutputFilePath + ".docx";
-						Microsoft.Office.Interop.Word.Document obj = resultFile;
-						object missing = Type.Missing;
-						object missing2 = Type.Missing;
-						object missing3 = Type.Missing;
-						object missing4 = Type.Missing;
-						object missing5 = Type.Missing;
-						object missing6 = Type.Missing;
-						object missing7 = Type.Missing;
-						object missing8 = Type.Missing;
-						object missing9 = Type.Missing;
-						object missing10 = Type.Missing;
-						object missing11 = Type.Missing;
-						object missing12 = Type.Missing;
-						object missing13 = Type.Missing;
-						object missing14 = Type.Missing;
-						object missing15 = Type.Missing;
-						object missing16 = Type.Missing;
-						// Word's SaveAs2 takes every optional argument by ref, so each needs its
-						// own Type.Missing variable.
-						obj.SaveAs2(ref fileName, ref missing, ref missing2, ref missing3, ref missing4, ref missing5, ref missing6, ref missing7, ref missing8, ref missing9, ref missing10, ref missing11, ref missing12, ref missing13, ref missing14, ref missing15, ref missing16);
-						resultFile.Close(ref val, ref val, ref val);
+						// Word's SaveAs2 takes every optional argument by ref.
+						resultFile.SaveAs2(ref fileName, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+						resultFile.Close(ref missing, ref missing, ref missing);
 						IsSuccess = true;
 					}
 					catch (Exception)
@@ -1644,7 +1611,7 @@ namespace iScribe
 					// it closes the Word instance created above.
 					Clipboard.Clear();
 					resultFile = null;
-					application.Quit(ref val, ref val, ref val);
+					application.Quit(ref missing, ref missing, ref missing);
 					application = null;
 					myResult.Clear();
 				}
@@ -1652,7 +1619,7 @@ namespace iScribe
 			else
 			{
 				IsSuccess = false;
-				application.Quit(ref val, ref val, ref val);
+				application.Quit(ref missing, ref missing, ref missing);
 			}
 		}
 
