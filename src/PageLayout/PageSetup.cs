@@ -9,11 +9,9 @@ namespace iScribe.PageLayout
     /// </summary>
     public class PageSetup
     {
-        protected float RealHeight;
-        // read-only. System saves physical pageheight.
-        protected float RealWidth;
+        protected float RealHeight; // read-only. System saves physical pageheight.
+        protected float RealWidth; // read-only. System saves physical pagewidth.
 
-        // read-only. System saves physical pagewidth.
         private Pagesize coordinateSystem = Pagesize.Milimeter; // usage coordinate system
         private float ScreenDPI = 96f;
         private float zoom = 1f;
